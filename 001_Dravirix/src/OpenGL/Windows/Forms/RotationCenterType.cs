@@ -1,0 +1,13 @@
+namespace Dravirix.OpenGL.Windows.Forms
+{
+    /// <summary>The point around which the camera rotates.</summary>
+    public enum RotationCenterType
+    {
+        /// <summary>The center of the viewport.</summary>
+        ViewportCenter,
+        /// <summary>The location of the mouse in world coordinates.</summary>
+        CursorLocation,
+        /// <summary>A specific point (<see cref="GLControlEx.RotationPoint"/> in world coordinates.</summary>
+        Point,
+    }
+}

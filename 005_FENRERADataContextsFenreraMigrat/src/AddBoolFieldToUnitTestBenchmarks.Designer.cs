@@ -1,0 +1,28 @@
+namespace FENRERA.DataContexts.FenreraMigrations
+{
+    using System.CodeDom.Compiler;
+    using System.Data.Entity.Migrations;
+    using System.Data.Entity.Migrations.Infrastructure;
+    using System.Resources;
+    
+    [GeneratedCode("EntityFramework.Migrations", "6.2.0-61023")]
+    public sealed partial class AddBoolFieldToUnitTestBenchmarks : DbMigration, IMigrationMetadata
+    {
+        private readonly ResourceManager Resources = new ResourceManager(typeof(AddBoolFieldToUnitTestBenchmarks));
+        
+        string IMigrationMetadata.Id
+        {
+            get { return "201811060121078_AddBoolFieldToUnitTestBenchmarks"; }
+        }
+        
+        string IMigrationMetadata.Source
+        {
+            get { return null; }
+        }
+        
+        string IMigrationMetadata.Target
+        {
+            get { return Resources.GetString("Target"); }
+        }
+    }
+}
