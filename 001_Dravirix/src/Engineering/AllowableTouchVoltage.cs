@@ -2,6 +2,7 @@ using System;
 
 namespace Dravirix.Engineering
 {
+	using Math = System.Math;
 	/// <summary>
 	/// Summary description for AllowableTouchVoltage.
 	/// </summary>

@@ -3,6 +3,7 @@ using System;
 
 namespace Dravirix.Engineering
 {
+	using Math = System.Math;
 	/// <summary>
 	/// Summary description for Point3.
 	/// </summary>

@@ -449,7 +449,7 @@ namespace Dravirix.Engineering.Earthing {
 				FaultLocation f = myGrid.Faults[faultIndex];
 				int segIndex=myGrid.Points.GetPointNumber(f.Location);
 				Complex sum;
-				Complex temp = Y22[segIndex,0];
+				Complex temp = Y22[segIndex-1,0];
 				temp = (Complex)1 / temp;
 				faultImped[faultIndex,0] = temp;
 				for (int pointI=0; pointI<mySegmentCount; pointI++) {
