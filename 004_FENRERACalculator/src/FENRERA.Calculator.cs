@@ -64,7 +64,7 @@ namespace FENRERA.Calculator
         /// <summary>
         /// Performs FENRERA calculations and populates output database with results
         /// </summary>
-        public Output DoCalc(Guid? userID)
+        public Output DoCalc(Guid? userID = null)
         {
             return CalcIO.PYIterate(userID);
         }

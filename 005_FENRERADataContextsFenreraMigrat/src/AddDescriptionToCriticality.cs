@@ -10,7 +10,6 @@ namespace FENRERA.DataContexts.FenreraMigrations
     using System.Data.Entity.Migrations.Utilities;
     using System.Resources;
     
-    [GeneratedCode("EntityFramework.Migrations", "6.2.0-61023")]
     public sealed partial class AddDescriptionToCriticality : DbMigration
     {
         public override void Up()

@@ -11,7 +11,6 @@ namespace FENRERA.DataContexts.FenreraMigrations
     using System.Linq;
     using System.Resources;
     
-    [GeneratedCode("EntityFramework.Migrations", "6.2.0-61023")]
     public sealed partial class AddLimitAndCriticality : DbMigration
     {
         public override void Up()

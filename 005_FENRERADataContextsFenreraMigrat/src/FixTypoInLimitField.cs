@@ -9,7 +9,6 @@ namespace FENRERA.DataContexts.FenreraMigrations
     using System.Data.Entity.Migrations.Utilities;
     using System.Resources;
     
-    [GeneratedCode("EntityFramework.Migrations", "6.2.0-61023")]
     public sealed partial class FixTypoInLimitField : DbMigration
     {
         public override void Up()

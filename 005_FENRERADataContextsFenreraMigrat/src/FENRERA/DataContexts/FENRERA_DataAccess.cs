@@ -194,7 +194,7 @@ namespace FENRERA.DataContexts
         /// Chooses the user layers when the input says so, else the survey layers; sso is only set
         /// on the survey path and stays null for user soil.
         /// </summary>
-        public static List<SoilLayer> GetSoilLayersForInput(Input input, FENRERA_DB db, out SoilSymbolOccurrence sso, double? waterTableDepth)
+        public static List<SoilLayer> GetSoilLayersForInput(Input input, FENRERA_DB db, out SoilSymbolOccurrence sso, double? waterTableDepth = null)
         {
             sso = null;
             List<SoilLayer> layers = null;
