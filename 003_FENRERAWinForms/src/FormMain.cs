@@ -290,14 +290,18 @@ namespace FENRERA_WinForms
                 // Only a newly created folder gets this rule. A folder that already exists keeps
                 // its current permissions.
                 DirectoryInfo directory = Directory.CreateDirectory(DataInformation.AppDataDirectory);
-                bool modified = false;
-                DirectorySecurity directorySecurity = directory.GetAccessControl();
-                // This grants the built-in Users group Modify rights so that other local accounts
-                // can write to the data folder. The out flag that reports whether anything changed
-                // is not consulted.
-                AccessRule accessRule = new FileSystemAccessRule(new SecurityIdentifier(WellKnownSidType.BuiltinUsersSid, null), FileSystemRights.Modify, AccessControlType.Allow);
-                directorySecurity.ModifyAccessRule(AccessControlModification.Add, accessRule, out modified);
-                directory.SetAccessControl(directorySecurity);
+                // Access rules exist only on Windows; elsewhere the folder keeps the user's rights.
+                if (Environment.OSVersion.Platform == PlatformID.Win32NT)
+                {
+                    bool modified = false;
+                    DirectorySecurity directorySecurity = directory.GetAccessControl();
+                    // This grants the built-in Users group Modify rights so that other local accounts
+                    // can write to the data folder. The out flag that reports whether anything changed
+                    // is not consulted.
+                    AccessRule accessRule = new FileSystemAccessRule(new SecurityIdentifier(WellKnownSidType.BuiltinUsersSid, null), FileSystemRights.Modify, AccessControlType.Allow);
+                    directorySecurity.ModifyAccessRule(AccessControlModification.Add, accessRule, out modified);
+                    directory.SetAccessControl(directorySecurity);
+                }
             }
 
             if (!Directory.Exists(DataInformation.LicenceDirectory))
@@ -422,7 +426,7 @@ namespace FENRERA_WinForms
         }
 
 
-        private Node LoadProjectsTree(Input visibleInput, int? projectId, bool? sortAsc, bool expandProjectNode, bool highlightFirstInput = false)
+        private Node LoadProjectsTree(Input visibleInput, int? projectId, bool? sortAsc = null, bool expandProjectNode = false, bool highlightFirstInput = false)
         {
             Node defaultProjectNode = null;
          
