@@ -45,10 +45,13 @@ namespace Dravirix.Tests
 			grid.Filter = new SourceFilter("Grid");
 			ListListener off = new ListListener();
 			off.Filter = new EventTypeFilter(SourceLevels.Off);
+			ListListener errors = new ListListener();
+			errors.Filter = new EventTypeFilter(SourceLevels.Error);
 			Log.Listeners.Clear();
 			Log.Listeners.Add(all);
 			Log.Listeners.Add(grid);
 			Log.Listeners.Add(off);
+			Log.Listeners.Add(errors);
 			try
 			{
 				Log.LogError("Grid", 7, "bad segment");
@@ -64,6 +67,7 @@ namespace Dravirix.Tests
 			CollectionAssert.AreEqual(new[] { "Grid Error: 7 : bad segment", "    Soil Warning: 8 : deep layer" }, all.Lines);
 			CollectionAssert.AreEqual(new[] { "Grid Error: 7 : bad segment" }, grid.Lines);
 			Assert.AreEqual(0, off.Lines.Count);
+			CollectionAssert.AreEqual(new[] { "Grid Error: 7 : bad segment" }, errors.Lines);
 		}
 	}
 }

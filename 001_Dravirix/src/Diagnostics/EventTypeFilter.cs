@@ -54,31 +54,29 @@ namespace Dravirix.Diagnostics
                 return false;
             }
 
-            // All is tested before the single levels; a level with any of its bits logs every
-            // event.
-            if ((myEventType & SourceLevels.All) > 0)
+            // All logs every event.
+            if (myEventType == SourceLevels.All)
             {
                 return true;
             }
-            // Each level bit lets through exactly its own event type, not the more severe ones;
-            // Warning alone does not pass Error.
-            if ((myEventType & SourceLevels.Critical) > 0 && eventType == LogEventType.Critical)
+            // A level lets through its own event type and the more severe ones.
+            if ((myEventType & SourceLevels.Critical) == SourceLevels.Critical && eventType == LogEventType.Critical)
             {
                 return true;
             }
-            if ((myEventType & SourceLevels.Error) > 0 && eventType == LogEventType.Error)
+            if ((myEventType & SourceLevels.Error) == SourceLevels.Error && eventType == LogEventType.Error)
             {
                 return true;
             }
-            if ((myEventType & SourceLevels.Warning) > 0 && eventType == LogEventType.Warning)
+            if ((myEventType & SourceLevels.Warning) == SourceLevels.Warning && eventType == LogEventType.Warning)
             {
                 return true;
             }
-            if ((myEventType & SourceLevels.Information) > 0 && eventType == LogEventType.Information)
+            if ((myEventType & SourceLevels.Information) == SourceLevels.Information && eventType == LogEventType.Information)
             {
                 return true;
             }
-            if((myEventType & SourceLevels.Verbose) > 0 && eventType == LogEventType.Verbose)
+            if((myEventType & SourceLevels.Verbose) == SourceLevels.Verbose && eventType == LogEventType.Verbose)
             {
                 return true;
             }
