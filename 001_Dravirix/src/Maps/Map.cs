@@ -3,6 +3,8 @@ using System.Drawing;
 
 namespace Dravirix.Maps
 {
+	using Math = System.Math;
+
 	public struct MapRectangle
 	{
 		private MapCoordinate myTopLeft;

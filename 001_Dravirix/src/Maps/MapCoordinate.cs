@@ -5,6 +5,8 @@ using System.IO;
 
 namespace Dravirix.Maps
 {
+    using Math = System.Math;
+
     /// <summary>
     /// This structure was derived from a document which contains a Referencing Systems Map.  The text of the document is as follows:
     /// --
