@@ -1651,6 +1651,11 @@ namespace Dravirix.OpenGL
 		{
 			Delegates.glLineStipple(factor, pattern);
 		}
+
+		public static void LineStipple(Int32 factor, Int16 pattern)
+		{
+			Delegates.glLineStipple(factor, unchecked((UInt16)pattern));
+		}
 	
 		public static void LineWidth(Single width)
 		{

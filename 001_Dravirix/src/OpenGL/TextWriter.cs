@@ -83,12 +83,12 @@ namespace Dravirix.OpenGL
             public BitmapTextWriter(IntPtr deviceContext, System.Drawing.Font font)
                 : base(deviceContext, font)
             {
-                FontWeight fontWeight = Windows.GDI.FontWeight.Normal;
+                FontWeight fontWeight = FontWeight.Normal;
                 uint italic = 0;
 
                 if (myFont.Bold)
                 {
-                    fontWeight = Windows.GDI.FontWeight.Bold;
+                    fontWeight = FontWeight.Bold;
                 }
 
                 if (myFont.Italic)
@@ -98,8 +98,8 @@ namespace Dravirix.OpenGL
 
                 // A negative height asks GDI for a 12-unit character height. Only the family, bold
                 // and italic of myFont are used, not its size.
-                IntPtr font = GDI32.CreateFont(-12, 0, 0, 0, fontWeight, italic, 0, 0, CharacterSet.Ansi, OutputPrecision.TrueType, ClipPrecision.Default, OutputQuality.AntiAliased, FontPitchAndFamily.FamilyDontCare, myFont.FontFamily.Name);
-                GDI32.SelectObject(myDeviceContext, font);
+                IntPtr hFont = GDI32.CreateFont(-12, 0, 0, 0, fontWeight, italic, 0, 0, CharacterSet.Ansi, OutputPrecision.TrueType, ClipPrecision.Default, OutputQuality.AntiAliased, FontPitchAndFamily.FamilyDontCare, myFont.FontFamily.Name);
+                GDI32.SelectObject(myDeviceContext, hFont);
                 // The GDI font must be selected into the device context first, since the glyphs
                 // are built from the selected font.
                 WGL.UseFontBitmaps(myDeviceContext, 0, 255, myFontBaseList);
@@ -138,12 +138,12 @@ namespace Dravirix.OpenGL
             public OutlineTextWriter(IntPtr deviceContext, System.Drawing.Font font)
                 : base(deviceContext, font)
             {
-                FontWeight fontWeight = Windows.GDI.FontWeight.Normal;
+                FontWeight fontWeight = FontWeight.Normal;
                 uint italic = 0;
 
                 if (myFont.Bold)
                 {
-                    fontWeight = Windows.GDI.FontWeight.Bold;
+                    fontWeight = FontWeight.Bold;
                 }
 
                 if (myFont.Italic)
@@ -151,8 +151,8 @@ namespace Dravirix.OpenGL
                     italic = 1;
                 }
 
-                IntPtr font = GDI32.CreateFont(-12, 0, 0, 0, fontWeight, italic, 0, 0, CharacterSet.Ansi, OutputPrecision.TrueType, ClipPrecision.Default, OutputQuality.AntiAliased, FontPitchAndFamily.FamilyDontCare, myFont.FontFamily.Name);
-                GDI32.SelectObject(myDeviceContext, font);
+                IntPtr hFont = GDI32.CreateFont(-12, 0, 0, 0, fontWeight, italic, 0, 0, CharacterSet.Ansi, OutputPrecision.TrueType, ClipPrecision.Default, OutputQuality.AntiAliased, FontPitchAndFamily.FamilyDontCare, myFont.FontFamily.Name);
+                GDI32.SelectObject(myDeviceContext, hFont);
 
                 // One metrics entry per character code 0 to 255. Characters in text must stay in
                 // that range to index it.

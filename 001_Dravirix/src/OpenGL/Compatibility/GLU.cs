@@ -1,3 +1,6 @@
+using System;
+using System.Runtime.InteropServices;
+
 namespace Dravirix.OpenGL.Compatibility
 {
     /// <summary>
@@ -175,4 +178,44 @@ namespace Dravirix.OpenGL.Compatibility
         TessWindingNegative = 100133,
         TessWindingAbsGeqTwo = 100134,
     }
+
+	/// <summary>
+	/// The glu32.dll entry points the controls and entities use. Quadrics draw through the GL
+	/// context current on the calling thread.
+	/// </summary>
+	public static class GLU
+	{
+		[DllImport("glu32.dll", EntryPoint = "gluNewQuadric", ExactSpelling = true)]
+		public static extern IntPtr NewQuadric();
+
+		[DllImport("glu32.dll", EntryPoint = "gluQuadricDrawStyle", ExactSpelling = true)]
+		public static extern void QuadricDrawStyle(IntPtr quad, QuadricDrawStyle draw);
+
+		[DllImport("glu32.dll", EntryPoint = "gluQuadricNormals", ExactSpelling = true)]
+		public static extern void QuadricNormal(IntPtr quad, QuadricNormal normal);
+
+		[DllImport("glu32.dll", EntryPoint = "gluQuadricOrientation", ExactSpelling = true)]
+		public static extern void QuadricOrientation(IntPtr quad, QuadricOrientation orientation);
+
+		[DllImport("glu32.dll", EntryPoint = "gluCylinder", ExactSpelling = true)]
+		public static extern void Cylinder(IntPtr quad, double baseRadius, double topRadius, double height, int slices, int stacks);
+
+		[DllImport("glu32.dll", EntryPoint = "gluSphere", ExactSpelling = true)]
+		public static extern void Sphere(IntPtr quad, double radius, int slices, int stacks);
+
+		[DllImport("glu32.dll", EntryPoint = "gluPartialDisk", ExactSpelling = true)]
+		public static extern void PartialDisk(IntPtr quad, double inner, double outer, int slices, int loops, double start, double sweep);
+
+		/// <summary>
+		/// Maps object coordinates to window coordinates; returns GL_TRUE on success.
+		/// </summary>
+		[DllImport("glu32.dll", EntryPoint = "gluProject", ExactSpelling = true)]
+		public static extern int Project(double objX, double objY, double objZ, double[] model, double[] proj, int[] view, out double winX, out double winY, out double winZ);
+
+		/// <summary>
+		/// Maps window coordinates to object coordinates; returns GL_TRUE on success.
+		/// </summary>
+		[DllImport("glu32.dll", EntryPoint = "gluUnProject", ExactSpelling = true)]
+		public static extern int UnProject(double winX, double winY, double winZ, double[] model, double[] proj, int[] view, out double objX, out double objY, out double objZ);
+	}
 }

@@ -89,7 +89,7 @@ namespace Dravirix.OpenGL.Windows.Forms
         /// </value>
         public string OpenglRenderer
         {
-            get { return GL.GetString(Dravirix.OpenGL.Compatibility.StringName.Renderer); }
+            get { return GL.GetString(StringName.Renderer); }
         }
 
         /// <summary>
@@ -100,7 +100,7 @@ namespace Dravirix.OpenGL.Windows.Forms
         /// </value>
         public string OpenglVendor
         {
-            get { return GL.GetString(Dravirix.OpenGL.Compatibility.StringName.Vendor); }
+            get { return GL.GetString(StringName.Vendor); }
         }
 
         /// <summary>
@@ -111,7 +111,7 @@ namespace Dravirix.OpenGL.Windows.Forms
         /// </value>
         public string OpenglVersion
         {
-            get { return GL.GetString(Dravirix.OpenGL.Compatibility.StringName.Version); }
+            get { return GL.GetString(StringName.Version); }
         }
 
 		public void MakeCurrent()
@@ -522,7 +522,7 @@ namespace Dravirix.OpenGL.Windows.Forms
                     int sy = Height - p.Y - (testSize / 2) + y * testSize;
                     float[] zbuffer = new float[testSize * testSize];
 
-                    GL.ReadPixels(sx, sy, testSize, testSize, OpenGL.Compatibility.PixelFormat.DepthComponent, OpenGL.Compatibility.PixelType.Float, zbuffer);
+                    GL.ReadPixels(sx, sy, testSize, testSize, PixelFormat.DepthComponent, PixelType.Float, zbuffer);
 
                     for (int j = 0; j < zbuffer.Length; j++)
                     {
@@ -545,7 +545,7 @@ namespace Dravirix.OpenGL.Windows.Forms
                     int sy = Height - p.Y - (testSize / 2) + y * testSize;
                     float[] zbuffer = new float[testSize * testSize];
 
-                    GL.ReadPixels(sx, sy, testSize, testSize, OpenGL.Compatibility.PixelFormat.DepthComponent, OpenGL.Compatibility.PixelType.Float, zbuffer);
+                    GL.ReadPixels(sx, sy, testSize, testSize, PixelFormat.DepthComponent, PixelType.Float, zbuffer);
 
                     for (int j = 0; j < zbuffer.Length; j++)
                     {
@@ -568,7 +568,7 @@ namespace Dravirix.OpenGL.Windows.Forms
                     int sy = Height - p.Y - (testSize / 2) + y * testSize;
                     float[] zbuffer = new float[testSize * testSize];
 
-                    GL.ReadPixels(sx, sy, testSize, testSize, OpenGL.Compatibility.PixelFormat.DepthComponent, OpenGL.Compatibility.PixelType.Float, zbuffer);
+                    GL.ReadPixels(sx, sy, testSize, testSize, PixelFormat.DepthComponent, PixelType.Float, zbuffer);
 
                     for (int j = 0; j < zbuffer.Length; j++)
                     {
@@ -589,7 +589,7 @@ namespace Dravirix.OpenGL.Windows.Forms
                     int sy = Height - p.Y - (testSize / 2) + y * testSize;
                     float[] zbuffer = new float[testSize * testSize];
 
-                    GL.ReadPixels(sx, sy, testSize, testSize, OpenGL.Compatibility.PixelFormat.DepthComponent, OpenGL.Compatibility.PixelType.Float, zbuffer);
+                    GL.ReadPixels(sx, sy, testSize, testSize, PixelFormat.DepthComponent, PixelType.Float, zbuffer);
 
                     for (int j = 0; j < zbuffer.Length; j++)
                     {

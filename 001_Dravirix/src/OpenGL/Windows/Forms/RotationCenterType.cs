@@ -9,5 +9,7 @@ namespace Dravirix.OpenGL.Windows.Forms
         CursorLocation,
         /// <summary>A specific point (<see cref="GLControlEx.RotationPoint"/> in world coordinates.</summary>
         Point,
+        /// <summary>The center of the viewport; the same as <see cref="ViewportCenter"/>.</summary>
+        SceneCenter = ViewportCenter,
     }
 }

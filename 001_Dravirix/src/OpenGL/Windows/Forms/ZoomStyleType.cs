@@ -7,5 +7,7 @@ namespace Dravirix.OpenGL.Windows.Forms
         Centered,
         /// <summary>At the location of the mouse in world coordinates.</summary>
         AtCursorLocation,
+        /// <summary>The center of the viewport; the same as <see cref="Centered"/>.</summary>
+        AtCentre = Centered,
     }
 }

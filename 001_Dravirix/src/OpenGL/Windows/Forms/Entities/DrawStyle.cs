@@ -12,5 +12,7 @@ namespace Dravirix.OpenGL.Windows.Forms.Entities
         Line = 0x01,
         /// <summary>Draw the faces.</summary>
         Fill = 0x2,
+        /// <summary>Nothing; the same as <see cref="None"/>.</summary>
+        Neither = None,
     }
 }

@@ -7,7 +7,7 @@ namespace Dravirix.OpenGL.Windows.Forms.Entities
     /// <summary>
     /// Represents a collection of entities
     /// </summary>
-    public class FolderEntityCollection : IEntityCollection
+    public class FolderEntityCollection : IEntityCollection, IEnumerable<Entity>
     {
         private List<Entity> myEntities;
         private Folder myFolder;

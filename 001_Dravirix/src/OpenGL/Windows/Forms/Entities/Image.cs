@@ -333,7 +333,7 @@ namespace Dravirix.OpenGL.Windows.Forms.Entities
             {
                 // Format32bppArgb is stored in memory as B, G, R, A bytes, which is why the upload
                 // below uses Bgra. The bits stay locked until the upload has copied them.
-                BitmapData imageData = myImage.LockBits(new Rectangle(0, 0, myImage.Width, myImage.Height), ImageLockMode.ReadOnly, System.Drawing.Imaging.PixelFormat.Format32bppArgb);
+                BitmapData imageData = myImage.LockBits(new System.Drawing.Rectangle(0, 0, myImage.Width, myImage.Height), ImageLockMode.ReadOnly, System.Drawing.Imaging.PixelFormat.Format32bppArgb);
 
                 // A value of -1 means no GL texture exists yet. Later updates reuse the same id
                 // and replace its contents rather than generating new textures.

@@ -9,5 +9,7 @@ namespace Dravirix.OpenGL.Windows.Forms.Entities
         Dotted,
         /// <summary>Dashes.</summary>
         Dashed,
+        /// <summary>No stipple pattern.</summary>
+        None,
     }
 }
