@@ -215,7 +215,6 @@ namespace FENRERA_WinForms
       this.Controls.Add(this.labelInputName);
       this.Controls.Add(this.buttonClose);
       this.Controls.Add(this.buttonOK);
-      this.Icon = ((System.Drawing.Icon)(resources.GetObject("$this.Icon")));
       this.Name = "FormUserSoil";
       this.ShowIcon = false;
       this.ShowInTaskbar = false;

@@ -19,10 +19,10 @@ namespace FENRERA_WinForms.Report
         public static void CreateImages(Input input, Output validOutput, out byte[] mainImage, out byte[] legendImage)
         {
             //# hard code top 4 layers image links
-            string orangeBackgroundImagepath = @".\.\Resources\SL_1_A.png";
-            string greyBackgroundImagepath = @".\.\Resources\SL_2_A.png";
-            string pinkBackgroundImagepath = @".\.\Resources\SL_3_A.png";
-            string redBackgroundImagepath = @".\.\Resources\SL_4_A.png";
+            string orangeBackgroundImagepath = @"./Resources/SL_1_A.png";
+            string greyBackgroundImagepath = @"./Resources/SL_2_A.png";
+            string pinkBackgroundImagepath = @"./Resources/SL_3_A.png";
+            string redBackgroundImagepath = @"./Resources/SL_4_A.png";
 
             //init backgroundImages
             Image[] backgroundImages = new Image[20];
@@ -81,7 +81,7 @@ namespace FENRERA_WinForms.Report
         private static void DrawBackground(Graphics graphics, double depth, Output output, Input input, double[] vertDownDistance, double[] thickness
             , double height)
         {
-            Image backgroundImage = Image.FromFile(@".\.\Resources\PFT_E.png");
+            Image backgroundImage = Image.FromFile(@"./Resources/PFT_E.png");
 
             graphics.DrawImage(backgroundImage, 0, 0, 600, 351);
             var font = new Font("Arial", 9);
@@ -227,7 +227,7 @@ namespace FENRERA_WinForms.Report
                 }  // for loop
 
                 // Backfill
-                TextureBrush backfillImage = new TextureBrush(Image.FromFile(@".\.\Resources\BF.png"));
+                TextureBrush backfillImage = new TextureBrush(Image.FromFile(@"./Resources/BF.png"));
                 graphics.FillRectangle(backfillImage, new Rectangle(15, 296,81, 35));
                 graphics.DrawRectangle(grayPen, new Rectangle(15, 296, 81, 35));
 
