@@ -89,7 +89,7 @@ namespace FENRERA_WinForms
                             var output = calculator.DoCalc(null);
 
                             // After the calculation, layers are reloaded without a water table
-                            // depth when the derived depth is below 40. The layers marked Modified
+                            // depth when the derived depth is below 40. The layers detached
                             // below are these reloaded ones, not the ones the calculator used.
                             if (input.WaterTableDepthDerived < 40) // !!! hardcoded value !!! active for below 4m Water Table depth
                             {
@@ -100,7 +100,7 @@ namespace FENRERA_WinForms
 
                             foreach (var soilLayer in input.ListSoilLayers)
                             {
-                                dbContext.Entry(soilLayer).State = EntityState.Modified;
+                                dbContext.Entry(soilLayer).State = EntityState.Detached;
                             }
                             // Due to a bug is the Entity Framework using lazy-loading (virtual collections) it is necessary to obtain any existing associated record from the data base and then update
                             var updatedOutput = dbContext.Outputs.Where(o => o.InputID == input.Id).FirstOrDefault();
