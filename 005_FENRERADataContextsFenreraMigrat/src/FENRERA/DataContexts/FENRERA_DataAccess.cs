@@ -218,6 +218,15 @@ namespace FENRERA.DataContexts
             // Entity Framework in the context's assembly, so the class must remain public with a
             // parameterless constructor.
             SetProviderFactory("System.Data.SQLite.EF6", System.Data.SQLite.EF6.SQLiteProviderFactory.Instance);
+            // The plain "Data Source=" string of FENRERA_DB is opened through the SQLite provider:
+            // ADO.NET factory, Entity Framework services under both invariant names, the default
+            // connection factory and the resolver that maps a connection back to its factory.
+            SetProviderFactory("System.Data.SQLite", System.Data.SQLite.SQLiteFactory.Instance);
+            var services = (System.Data.Entity.Core.Common.DbProviderServices)((System.IServiceProvider)System.Data.SQLite.EF6.SQLiteProviderFactory.Instance).GetService(typeof(System.Data.Entity.Core.Common.DbProviderServices));
+            SetProviderServices("System.Data.SQLite", services);
+            SetProviderServices("System.Data.SQLite.EF6", services);
+            SetDefaultConnectionFactory(new System.Data.Entity.Infrastructure.SqlCeConnectionFactory("System.Data.SQLite.EF6"));
+            SetProviderFactoryResolver(new SQLiteFactoryResolver());
         }
     }
 }
