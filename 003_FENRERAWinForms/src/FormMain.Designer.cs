@@ -224,6 +224,7 @@ namespace FENRERA_WinForms
 			toolStripButton1.Text = "New Project";
 			toolStripButton2.Text = "Sort A-Z";
 			toolStripButton3.Text = "Sort Z-A";
+			toolStrip1.Font = Font;
 			toolStrip1.Items.AddRange(new ToolStripItem[] { toolStripButton1, toolStripButton2, toolStripButton3 });
 			toolStripButton1.Click += toolStripButton1_Click;
 			toolStripButton2.Click += toolStripButton2_Click;
@@ -239,7 +240,7 @@ namespace FENRERA_WinForms
 			bar1.Dock = DockStyle.Fill;
 			bar1.Controls.Add(panelDockContainer7);
 			dockSite1.Dock = DockStyle.Left;
-			dockSite1.Width = 300;
+			dockSite1.Width = 230;
 			dockSite1.Controls.Add(bar1);
 			//
 			// Now showing
@@ -321,7 +322,7 @@ namespace FENRERA_WinForms
 			panelDockContainerInputs.Controls.AddRange(new Control[] { label9, label10, cbWaterTableDepth, lblNotSpecified, panel1, listViewSoilLayers, panel2 });
 			bar5.Text = "Pole Inputs";
 			bar5.Dock = DockStyle.Left;
-			bar5.Width = 450;
+			bar5.Width = 440;
 			bar5.Controls.Add(panelDockContainerInputs);
 			comboPoleType.SelectedIndexChanged += comboPoleType_SelectedIndexChanged;
 			comboPole.SelectedIndexChanged += comboPole_SelectedIndexChanged;
@@ -348,27 +349,27 @@ namespace FENRERA_WinForms
 			// Results
 			//
 			warningBox1.Dock = DockStyle.Top;
-			warningBox1.Height = 44;
+			warningBox1.Height = 60;
 			warningBox1.Visible = false;
 			warningBox1.CloseClick += WarningBox1_CloseClick;
 			listViewResults1.View = listViewResults2.View = View.Details;
 			listViewResults1.Dock = listViewResults2.Dock = DockStyle.Top;
 			listViewResults1.Height = 140;
-			listViewResults2.Height = 64;
-			AddColumns(listViewResults1, new[] { columnHeader13, columnHeader14 }, new[] { "Result", "Value" }, 240);
-			AddColumns(listViewResults2, new[] { columnHeader15, columnHeader16 }, new[] { "Calculation", "Value" }, 240);
+			listViewResults2.Height = 80;
+			AddColumns(listViewResults1, new[] { columnHeader13, columnHeader14 }, new[] { "Result", "Value" }, 200);
+			AddColumns(listViewResults2, new[] { columnHeader15, columnHeader16 }, new[] { "Calculation", "Value" }, 200);
 			AddRows(listViewResults1, "Required Pole", "Embedment Depth (m)", "Min. Auger Size (mm)", "Bending Moment (kNm)", "Calculator Version", "Footing Detail");
 			AddRows(listViewResults2, "Calculation Date", "Calculated By");
 			label15.Text = "Permanent";
 			label16.Text = "Serviceability";
 			label17.Text = "Ultimate";
-			int left = 120;
+			int left = 110;
 			foreach (Label header in new[] { label15, label16, label17 })
 			{
 				header.TextAlign = ContentAlignment.MiddleCenter;
-				header.SetBounds(left, 0, 160, 22);
+				header.SetBounds(left, 0, 150, 22);
 				header.Paint += label15_Paint;
-				left += 160;
+				left += 150;
 			}
 			panel4.Dock = DockStyle.Top;
 			panel4.Height = 22;
@@ -377,14 +378,14 @@ namespace FENRERA_WinForms
 			for (int i = 0; i < columns.Length; i++)
 			{
 				columns[i].HeaderText = i % 2 == 0 ? "Result" : "Limit";
-				columns[i].Width = 80;
+				columns[i].Width = 75;
 				columns[i].SortMode = DataGridViewColumnSortMode.NotSortable;
 			}
 			dgvResults.Columns.AddRange(columns);
 			dgvResults.AllowUserToAddRows = false;
 			dgvResults.AllowUserToDeleteRows = false;
 			dgvResults.ReadOnly = true;
-			dgvResults.RowHeadersWidth = 120;
+			dgvResults.RowHeadersWidth = 110;
 			dgvResults.Dock = DockStyle.Fill;
 			dgvResults.RowPostPaint += dgvResults_RowPostPaint;
 			panelResults.Dock = DockStyle.Top;
@@ -423,7 +424,7 @@ namespace FENRERA_WinForms
 			// FormMain
 			//
 			AutoScaleMode = AutoScaleMode.Font;
-			ClientSize = new Size(1200, 760);
+			ClientSize = new Size(1260, 800);
 			Controls.Add(dockSite2);
 			Controls.Add(dockSite1);
 			Controls.Add(dockSite3);
@@ -445,7 +446,7 @@ namespace FENRERA_WinForms
 		private void PlaceField(Label label, string text, Control field, int top)
 		{
 			label.Text = text;
-			label.SetBounds(10, top + 3, 150, 16);
+			label.SetBounds(10, top + 3, 130, 16);
 			field.SetBounds(160, top, 250, 22);
 			ComboBox combo = field as ComboBox;
 			if (combo != null)
