@@ -19,6 +19,12 @@ namespace Stubs.TileServer
 	/// </summary>
 	public class TileServer
 	{
+		/// <summary>
+		/// libgdiplus draws text through pango, which is not safe from several threads at once,
+		/// so requests are answered one at a time.
+		/// </summary>
+		private static readonly object myDrawingLock = new object();
+
 		private HttpListener myListener;
 
 		private Uri myAddress;
@@ -93,7 +99,13 @@ namespace Stubs.TileServer
 					return;
 				}
 
-				ThreadPool.QueueUserWorkItem(delegate { Answer(context); });
+				ThreadPool.QueueUserWorkItem(delegate
+				{
+					lock (myDrawingLock)
+					{
+						Answer(context);
+					}
+				});
 			}
 		}
 
@@ -152,7 +164,7 @@ namespace Stubs.TileServer
 				{
 					var authorization = context.Request.Headers["Authorization"];
 
-					if (authorization == null || !authorization.StartsWith("Basic "))
+					if (authorization == null || !authorization.StartsWith("Basic"))
 					{
 						response.StatusCode = 401;
 						response.Close();
