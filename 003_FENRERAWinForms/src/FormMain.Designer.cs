@@ -349,7 +349,7 @@ namespace FENRERA_WinForms
 			// Results
 			//
 			warningBox1.Dock = DockStyle.Top;
-			warningBox1.Height = 60;
+			warningBox1.Height = 76;
 			warningBox1.Visible = false;
 			warningBox1.CloseClick += WarningBox1_CloseClick;
 			listViewResults1.View = listViewResults2.View = View.Details;
