@@ -114,7 +114,7 @@ namespace DravirixExample
 		/// <summary>
 		/// A mesh group and a stake group in two-layer soil, segmented as the library does by default.
 		/// </summary>
-		private static EarthGrid BuildGrid()
+		internal static EarthGrid BuildGrid()
 		{
 			EarthGrid grid = new EarthGrid();
 			grid.Name = "Example substation";

@@ -15,6 +15,7 @@ namespace DravirixExample
 		private static readonly Dictionary<string, Func<string[], int>> myCommands = new Dictionary<string, Func<string[], int>>
 		{
 			{ "earthing", EarthingExample.Run },
+			{ "gridview", GridViewExample.Run },
 			{ "map", MapExample.Run },
 		};
 
