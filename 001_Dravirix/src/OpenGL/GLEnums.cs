@@ -38,6 +38,7 @@ namespace Dravirix.OpenGL
 	public enum EnableCap : int
 	{
 		LineStipple = 0x0B24,
+		DepthTest = 0x0B71,
 		Normalize = 0x0BA1,
 		Blend = 0x0BE2,
 		ScissorTest = 0x0C11,
