@@ -220,7 +220,8 @@ namespace Stubs.TileServer
 
 		/// <summary>
 		/// The imagery metadata document for one imagery set, in the Bing REST schema: tile address
-		/// template, logo address and one provider covering the whole world.
+		/// template, logo address and one provider with two coverage areas over the whole world,
+		/// zooms 1 to 21 and 10 to 19, as real providers list several.
 		/// </summary>
 		private static string BingMetadata(string imagerySet)
 		{
@@ -235,6 +236,8 @@ namespace Stubs.TileServer
 				+ "<ImageHeight>256</ImageHeight><ImageWidth>256</ImageWidth><ZoomMin>1</ZoomMin><ZoomMax>21</ZoomMax>"
 				+ "<ImageryProvider><Attribution>© Tile stand-in " + imagerySet + "</Attribution>"
 				+ "<CoverageArea><ZoomMin>1</ZoomMin><ZoomMax>21</ZoomMax><BoundingBox><SouthLatitude>-90</SouthLatitude>"
+				+ "<WestLongitude>-180</WestLongitude><NorthLatitude>90</NorthLatitude><EastLongitude>180</EastLongitude></BoundingBox></CoverageArea>"
+				+ "<CoverageArea><ZoomMin>10</ZoomMin><ZoomMax>19</ZoomMax><BoundingBox><SouthLatitude>-90</SouthLatitude>"
 				+ "<WestLongitude>-180</WestLongitude><NorthLatitude>90</NorthLatitude><EastLongitude>180</EastLongitude></BoundingBox></CoverageArea>"
 				+ "</ImageryProvider></ImageryMetadata></Resources></ResourceSet></ResourceSets></Response>";
 		}
@@ -286,7 +289,7 @@ namespace Stubs.TileServer
 
 		private static byte[] Logo(string text, Color colour)
 		{
-			using (var bitmap = new Bitmap(140, 24))
+			using (var bitmap = new Bitmap(170, 24))
 			{
 				using (var graphics = Graphics.FromImage(bitmap))
 				using (var font = new Font(FontFamily.GenericSansSerif, 10f, FontStyle.Bold))
