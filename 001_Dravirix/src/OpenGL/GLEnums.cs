@@ -136,7 +136,6 @@ namespace Dravirix.OpenGL
 	public enum PolygonMode : int
 	{
 		Line = 0x1B01,
-		Fill = 0x1B02,
 	}
 
 	public enum MeshMode2 : int

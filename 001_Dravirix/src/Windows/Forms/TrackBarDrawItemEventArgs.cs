@@ -13,56 +13,11 @@ namespace Dravirix.Windows.Forms
         TrackBarDrawItemEventArgs e);
 
 	/// <summary>
-	/// Arguments of the TrackBarEx DrawItem event: where to draw a part and in which state.
+	/// Arguments of the TrackBarEx DrawItem event. Only the delegate above names it; the track bar
+	/// control is not in the library, so no caller reads any member.
 	/// </summary>
 	public class TrackBarDrawItemEventArgs : EventArgs
 	{
-		private System.Drawing.Graphics myGraphics;
-		private System.Drawing.Rectangle myBounds;
-		private TrackBarItemState myState;
-
-		/// <summary>
-		/// Creates the arguments for drawing one part of the track bar.
-		/// </summary>
-		public TrackBarDrawItemEventArgs(System.Drawing.Graphics graphics, System.Drawing.Rectangle bounds, TrackBarItemState state)
-		{
-			myGraphics = graphics;
-			myBounds = bounds;
-			myState = state;
-		}
-
-		/// <summary>
-		/// Gets the graphics surface to draw on.
-		/// </summary>
-		public System.Drawing.Graphics Graphics
-		{
-			get
-			{
-				return myGraphics;
-			}
-		}
-
-		/// <summary>
-		/// Gets the bounds of the part to draw.
-		/// </summary>
-		public System.Drawing.Rectangle Bounds
-		{
-			get
-			{
-				return myBounds;
-			}
-		}
-
-		/// <summary>
-		/// Gets the state the part is drawn in.
-		/// </summary>
-		public TrackBarItemState State
-		{
-			get
-			{
-				return myState;
-			}
-		}
 	}
 
     /// <summary>
