@@ -132,10 +132,6 @@ namespace DevComponents.DotNetBar
 	/// </summary>
 	public class BaseItem : Component
 	{
-		/// <summary>
-		/// The item's text.
-		/// </summary>
-		public string Text { get; set; }
 	}
 
 	/// <summary>
