@@ -88,8 +88,8 @@ namespace DravirixExample
 
 			view.ViewChanged += delegate
 			{
-				var centre = view.Centre;
-				status.Text = view.Mode + ": centre " + centre.Latitude.ToString("F6") + ", " + centre.Longitude.ToString("F6") + ", zoom " + view.ZoomLevel;
+				var centre = view.Map.CentreLocation;
+				status.Text = view.Mode + ": centre " + centre.Latitude.ToString("F6") + ", " + centre.Longitude.ToString("F6") + ", zoom " + view.Map.ZoomLevel;
 			};
 
 			Application.Run(form);

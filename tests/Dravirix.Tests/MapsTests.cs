@@ -207,8 +207,8 @@ namespace Dravirix.Tests
 				view.Pan(new Point(100, 0));
 				view.Zoom(1, ZoomStyleType.Centered, Point.Empty);
 				view.Mode = aerial;
-				Assert.AreEqual(mySite, view.Centre);
-				Assert.AreEqual(16, view.ZoomLevel);
+				Assert.AreEqual(mySite, view.Map.CentreLocation);
+				Assert.AreEqual(16, view.Map.ZoomLevel);
 				Assert.AreSame(road, view.Mode);
 
 				cancel = false;
@@ -220,7 +220,7 @@ namespace Dravirix.Tests
 				var underCursor = view.Map.GetLatLongFromPixel(cursor);
 				view.Zoom(2, ZoomStyleType.AtCursorLocation, cursor);
 				var after = view.Map.GetPixelFromLatLong(underCursor);
-				Assert.AreEqual(18, view.ZoomLevel);
+				Assert.AreEqual(18, view.Map.ZoomLevel);
 				Assert.AreEqual(cursor.X, after.X, 2);
 				Assert.AreEqual(cursor.Y, after.Y, 2);
 
