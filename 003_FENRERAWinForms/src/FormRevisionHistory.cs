@@ -12,7 +12,7 @@ namespace FENRERA_WinForms
 		public FormRevisionHistory()
 		{
 			InitializeComponent();
-			string path = Path.Combine(Application.StartupPath, "Documentation", "Revision History.txt");
+			string path = Path.Combine(Path.GetDirectoryName(typeof(FormRevisionHistory).Assembly.Location), "Documentation", "Revision History.txt");
 			if (File.Exists(path))
 				textBoxHistory.Text = File.ReadAllText(path);
 		}
