@@ -140,8 +140,9 @@ namespace Dravirix.Tests
 		}
 
 		/// <summary>
-		/// The view draws the stand-in's tiles where the map places them: a point of the view shows
-		/// the same colour as that point of the tile fetched straight from the stand-in.
+		/// The view draws the stand-in's tiles where the map places them: the top of a tile in the
+		/// view, where the stand-in writes the tile's zoom, x and y, matches the same tile fetched
+		/// straight from the stand-in pixel for pixel.
 		/// </summary>
 		[TestMethod]
 		public void MapViewShowsTilesFromTheStandIn()
@@ -157,29 +158,31 @@ namespace Dravirix.Tests
 				form.Show();
 
 				var tile = view.Map.Tiles[1, 1];
-				var point = new Point(256 - tile.OffsetX + 200, 256 - tile.OffsetY + 150);
-				Color expected;
+				var corner = new Point(256 - tile.OffsetX, 256 - tile.OffsetY);
+				var differing = -1;
 
 				using (var response = view.Mode.RunWebRequest(view.Mode.GetURI(tile.Key, 0)[0]))
 				using (var image = new Bitmap(response.GetResponseStream()))
-				{
-					expected = image.GetPixel(200, 150);
-				}
-
-				var shown = Color.Empty;
-
 				using (var bitmap = new Bitmap(view.Width, view.Height))
 				{
-					for (int i = 0; i < 300 && shown.ToArgb() != expected.ToArgb(); i++)
+					for (int i = 0; i < 300 && differing != 0; i++)
 					{
 						Application.DoEvents();
 						Thread.Sleep(100);
 						view.DrawToBitmap(bitmap, new Rectangle(Point.Empty, view.Size));
-						shown = bitmap.GetPixel(point.X, point.Y);
+						differing = 0;
+
+						for (int y = 0; y < 100; y++)
+						{
+							for (int x = 0; x < 256; x++)
+							{
+								differing += bitmap.GetPixel(corner.X + x, corner.Y + y).ToArgb() == image.GetPixel(x, y).ToArgb() ? 0 : 1;
+							}
+						}
 					}
 				}
 
-				Assert.AreEqual(expected.ToArgb(), shown.ToArgb());
+				Assert.AreEqual(0, differing);
 			}
 		}
 
