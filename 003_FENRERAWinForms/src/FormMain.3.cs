@@ -838,8 +838,12 @@ namespace FENRERA_WinForms
                 // fails, the user gets an information message rather than an error.
                 try
                 {
-                    // Start the PDF with the default application 
-                    System.Diagnostics.Process.Start(fi.FullName);
+                    // Start the PDF with the default application; Mono cannot hand a document to
+                    // it by itself, so on Linux the desktop's opener is started with the path.
+                    if (Environment.OSVersion.Platform == PlatformID.Unix)
+                        System.Diagnostics.Process.Start("xdg-open", "\"" + fi.FullName + "\"");
+                    else
+                        System.Diagnostics.Process.Start(fi.FullName);
                 }
                 catch (Exception)
                 {

@@ -18,6 +18,7 @@ namespace FENRERA_WinForms.Forms
 			this.panelPages = new System.Windows.Forms.Panel();
 			this.panelButtons = new System.Windows.Forms.Panel();
 			this.buttonClose = new System.Windows.Forms.Button();
+			this.buttonSavePdf = new System.Windows.Forms.Button();
 			this.panelButtons.SuspendLayout();
 			this.SuspendLayout();
 			// 
@@ -33,6 +34,7 @@ namespace FENRERA_WinForms.Forms
 			// 
 			// panelButtons
 			// 
+			this.panelButtons.Controls.Add(this.buttonSavePdf);
 			this.panelButtons.Controls.Add(this.buttonClose);
 			this.panelButtons.Dock = System.Windows.Forms.DockStyle.Bottom;
 			this.panelButtons.Location = new System.Drawing.Point(0, 654);
@@ -50,6 +52,17 @@ namespace FENRERA_WinForms.Forms
 			this.buttonClose.Text = "Close";
 			this.buttonClose.UseVisualStyleBackColor = true;
 			this.buttonClose.Click += new System.EventHandler(this.buttonClose_Click);
+			// 
+			// buttonSavePdf
+			// 
+			this.buttonSavePdf.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
+			this.buttonSavePdf.Location = new System.Drawing.Point(638, 6);
+			this.buttonSavePdf.Name = "buttonSavePdf";
+			this.buttonSavePdf.Size = new System.Drawing.Size(95, 34);
+			this.buttonSavePdf.TabIndex = 1;
+			this.buttonSavePdf.Text = "Save PDF...";
+			this.buttonSavePdf.UseVisualStyleBackColor = true;
+			this.buttonSavePdf.Click += new System.EventHandler(this.buttonSavePdf_Click);
 			// 
 			// FormReport
 			// 
@@ -71,5 +84,6 @@ namespace FENRERA_WinForms.Forms
 		private System.Windows.Forms.Panel panelPages;
 		private System.Windows.Forms.Panel panelButtons;
 		private System.Windows.Forms.Button buttonClose;
+		private System.Windows.Forms.Button buttonSavePdf;
 	}
 }

@@ -76,6 +76,20 @@ namespace FENRERA_WinForms.Forms
 			}
 		}
 
+		private void buttonSavePdf_Click(object sender, EventArgs e)
+		{
+			using (var saveDialog = new SaveFileDialog())
+			{
+				saveDialog.DefaultExt = "pdf";
+				saveDialog.Filter = "PDF files (*.pdf)|*.pdf|All files (*.*)|*.*";
+				saveDialog.FileName = "FENRERA Report - " + myData.Project.Name + ".pdf";
+				if (!string.IsNullOrEmpty(Properties.Settings.Default.DefaultExportLocation))
+					saveDialog.InitialDirectory = Properties.Settings.Default.DefaultExportLocation;
+				if (saveDialog.ShowDialog(this) == DialogResult.OK)
+					RenderReportAsPdf(saveDialog.FileName);
+			}
+		}
+
 		private void buttonClose_Click(object sender, EventArgs e)
 		{
 			Close();
@@ -95,14 +109,16 @@ namespace FENRERA_WinForms.Forms
 				bitmap.SetResolution(dpi, dpi);
 				using (Graphics graphics = Graphics.FromImage(bitmap))
 				{
-					graphics.PageUnit = GraphicsUnit.Point;
+					// Drawing is in points: one world unit is 1/72 inch at any resolution.
+					graphics.PageUnit = GraphicsUnit.Pixel;
+					graphics.ScaleTransform(dpi / 72f, dpi / 72f);
 					graphics.Clear(Color.White);
 					graphics.TextRenderingHint = System.Drawing.Text.TextRenderingHint.AntiAlias;
 					float y = DrawHeader(graphics, i + 1, pageCount);
 					if (i < myData.ReportDataEntries.Count)
 						DrawEntry(graphics, myData.ReportDataEntries[i], y);
 					else
-						graphics.DrawString("No pole inputs in this project.", new Font("Arial", 9), Brushes.Black, MARGIN, y);
+						graphics.DrawString("No pole inputs in this project.", PointFont(9, FontStyle.Regular), Brushes.Black, MARGIN, y);
 				}
 				pages.Add(bitmap);
 			}
@@ -111,8 +127,8 @@ namespace FENRERA_WinForms.Forms
 
 		private float DrawHeader(Graphics graphics, int pageNumber, int pageCount)
 		{
-			graphics.DrawString("FENRERA Pole Embedment Report", new Font("Arial", 14, FontStyle.Bold), Brushes.Black, MARGIN, MARGIN);
-			var font = new Font("Arial", 9);
+			graphics.DrawString("FENRERA Pole Embedment Report", PointFont(14, FontStyle.Bold), Brushes.Black, MARGIN, MARGIN);
+			var font = PointFont(9, FontStyle.Regular);
 			string project = "Project: " + myData.Project.Name;
 			if (myData.Project.DateCreated.HasValue)
 				project += "    Created: " + myData.Project.DateCreated.Value.ToShortDateString();
@@ -127,9 +143,9 @@ namespace FENRERA_WinForms.Forms
 		{
 			Input input = entry.Input;
 			Output output = entry.Output;
-			var bold = new Font("Arial", 11, FontStyle.Bold);
-			var font = new Font("Arial", 8);
-			var fontBold = new Font("Arial", 8, FontStyle.Bold);
+			var bold = PointFont(11, FontStyle.Bold);
+			var font = PointFont(8, FontStyle.Regular);
+			var fontBold = PointFont(8, FontStyle.Bold);
 
 			graphics.DrawString("Pole: " + input.PoleName, bold, Brushes.Black, MARGIN, y);
 			y += 20;
@@ -180,11 +196,11 @@ namespace FENRERA_WinForms.Forms
 				float resultsBottom = DrawPairs(graphics, resultRows, middle, rowsTop, font) + 6;
 				var limitRows = new List<string[]>
 				{
-					new[] { "", "Perm", "Perm Limit", "Serv", "Serv Limit", "Ult", "Ult Limit" },
+					new[] { "", "Perm", "Limit", "Serv", "Limit", "Ult", "Limit" },
 					new[] { "Rotation (°)", Format(output.Perm_GL_RotationResult), Format(output.Perm_GL_RotationLimit), Format(output.Serv_GL_RotationResult), Format(output.Serv_GL_RotationLimit), Format(output.Ultimate_GL_RotationResult), Format(output.Ultimate_GL_RotationLimit) },
 					new[] { "Deflection (m)", Format(output.Perm_GL_DeflectionResult), Format(output.Perm_GL_DeflectionLimit), Format(output.Serv_GL_DeflectionResult), Format(output.Serv_GL_DeflectionLimit), Format(output.Ultimate_GL_DeflectionResult), Format(output.Ultimate_GL_DeflectionLimit) }
 				};
-				DrawTable(graphics, limitRows, new float[] { 60, 32, 40, 32, 40, 32, 40 }, middle, resultsBottom, font, fontBold);
+				DrawTable(graphics, limitRows, new float[] { 56, 33, 33, 33, 33, 33, 33 }, middle, resultsBottom, font, fontBold);
 			}
 			y = rowsTop + inputRows.Count * ROW + 10;
 
@@ -219,6 +235,14 @@ namespace FENRERA_WinForms.Forms
 			}
 		}
 
+		/// <summary>
+		/// A font sized in world units, which the page transform turns into points.
+		/// </summary>
+		private static Font PointFont(float size, FontStyle style)
+		{
+			return new Font("Arial", size, style, GraphicsUnit.Pixel);
+		}
+
 		private static string Format(double? value)
 		{
 			return value.HasValue ? value.Value.ToString("0.###") : "";
@@ -232,7 +256,7 @@ namespace FENRERA_WinForms.Forms
 			foreach (var row in rows)
 			{
 				graphics.DrawString(row[0], font, Brushes.DimGray, x, y);
-				graphics.DrawString(row[1] ?? "", font, Brushes.Black, x + 100, y);
+				graphics.DrawString(row[1] ?? "", font, Brushes.Black, x + 110, y);
 				y += ROW;
 			}
 			return y;
