@@ -54,6 +54,12 @@ namespace Dravirix.Tests
 			var back = new MapCoordinate(point.Zone, point.Eastings, point.Northings);
 
 			Assert.AreEqual(0, back.Distance(point) * 1000, 1.0);
+
+			// West of zone 31 the central meridian is already negative.
+			var west = new MapCoordinate(40.7128, -74.006);
+			var westBack = new MapCoordinate(west.Zone, west.Eastings, west.Northings);
+
+			Assert.AreEqual(0, westBack.Distance(west) * 1000, 1.0);
 		}
 
 		/// <summary>

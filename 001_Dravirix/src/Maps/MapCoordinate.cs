@@ -413,7 +413,6 @@ namespace Dravirix.Maps
             // Southern results are negated here, since the series works on distance from the
             // equator.
             Clatitude *= y;
-            centralLongitude *= orientation;
 
             if (Clatitude < -90 || Clatitude > 90)
             {
