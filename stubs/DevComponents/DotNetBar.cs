@@ -184,5 +184,14 @@ namespace DevComponents.DotNetBar
 			get { return Padding.Top; }
 			set { Padding = new Padding(Padding.Left, value, Padding.Right, Padding.Bottom); }
 		}
+
+		/// <summary>
+		/// Draws the text left of centre across the whole height: Mono's label draws nothing when a
+		/// line is taller than the room its padding leaves (FormUserSoil's heading).
+		/// </summary>
+		protected override void OnPaint(PaintEventArgs e)
+		{
+			TextRenderer.DrawText(e.Graphics, Text, Font, new Rectangle(Padding.Left, 0, ClientSize.Width - Padding.Horizontal, ClientSize.Height), ForeColor, TextFormatFlags.VerticalCenter);
+		}
 	}
 }
