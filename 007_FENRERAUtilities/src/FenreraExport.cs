@@ -62,6 +62,9 @@ namespace FENRERA.Utilities
 							northing = n.ToString("R");
 						}
 						var layers = (input.UseUserSoil && input.UserSoilLayers != null) ? input.UserSoilLayers.OrderBy(l => l.LayerNum).ToList() : new List<UserSoilLayer>();
+						// ValidOutput compares the stored key code, which for user soil is built from the layers.
+						SoilSymbolOccurrence sso;
+						input.ListSoilLayers = FENRERA_DB_Access.GetSoilLayersForInput(input, db, out sso);
 						var output = input.ValidOutput();
 						var row = new List<string>
 						{

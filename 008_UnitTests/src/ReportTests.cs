@@ -7,6 +7,7 @@ using System.Linq;
 using System.Windows.Forms;
 using FENRERA.DataContexts;
 using FENRERA.Entities;
+using FENRERA.Utilities;
 using FENRERA_WinForms;
 using FENRERA_WinForms.Forms;
 using FENRERA_WinForms.Report;
@@ -71,6 +72,9 @@ namespace UnitTests
 				Assert.AreEqual(3, db.Outputs.Count(o => inputIds.Contains(o.InputID.Value)));
 			}
 			Assert.AreEqual(before, ReferenceLayers());
+			// The project's CSV carries each input's required pole, the user soil input's too.
+			var rows = new FenreraExport(project).DoExport().Split(new[] { "\r\n", "\n" }, StringSplitOptions.RemoveEmptyEntries).Skip(2);
+			Assert.AreEqual(3, rows.Count(r => r.Split(',').Reverse().Skip(2).First() != ""));
 		}
 
 		[TestMethod]
