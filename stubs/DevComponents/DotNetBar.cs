@@ -13,9 +13,7 @@ namespace DevComponents.DotNetBar
 	/// </summary>
 	public enum eCornerType
 	{
-		Square,
-		Rounded,
-		Diagonal
+		Square
 	}
 
 	/// <summary>
@@ -23,7 +21,6 @@ namespace DevComponents.DotNetBar
 	/// </summary>
 	public enum eShortcut
 	{
-		None,
 		F2
 	}
 

@@ -43,7 +43,6 @@ namespace Dravirix.Windows.Forms
 		/// </summary>
 		public static void ShowSplash(string version)
 		{
-			CloseSplash();
 			mySplash = new SplashForm(version);
 			mySplash.Show();
 			mySplash.Refresh();
