@@ -70,14 +70,22 @@ namespace UnitTests
 	[TestClass]
 	public class DialogTests
 	{
-		internal static void Call(object target, string name, params object[] args)
+		internal static object Call(object target, string name, params object[] args)
 		{
-			target.GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(target, args);
+			return target.GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(target, args);
 		}
 
 		internal static T Field<T>(object target, string name)
 		{
 			return (T)target.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(target);
+		}
+
+		/// <summary>
+		/// The program's user settings (its Settings class is internal).
+		/// </summary>
+		internal static ApplicationSettingsBase Settings()
+		{
+			return (ApplicationSettingsBase)typeof(FormMain).Assembly.GetType("FENRERA_WinForms.Properties.Settings").GetProperty("Default").GetValue(null);
 		}
 
 		[TestMethod]
@@ -119,7 +127,7 @@ namespace UnitTests
 		[TestMethod]
 		public void SettingsDialog_SavesUserNameAndExportFolder()
 		{
-			var settings = (ApplicationSettingsBase)typeof(FormMain).Assembly.GetType("FENRERA_WinForms.Properties.Settings").GetProperty("Default").GetValue(null);
+			var settings = Settings();
 			object oldUser = settings["UserName"], oldFolder = settings["DefaultExportLocation"];
 			try
 			{

@@ -25,7 +25,7 @@ namespace UnitTests
 
 		private static object Call(FormMain form, string name, params object[] args)
 		{
-			return form.GetType().GetMethod(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(form, args);
+			return DialogTests.Call(form, name, args);
 		}
 
 		private static void Click(FormMain form, string handler)

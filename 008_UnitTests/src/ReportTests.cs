@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Configuration;
 using System.IO;
 using System.IO.Compression;
 using System.Linq;
@@ -103,7 +102,7 @@ namespace UnitTests
 		public void CertificationExport_ZipsPdfAndCsv_RefusesEmptyProject()
 		{
 			var project = CreateCalculatedProject("Certified");
-			var settings = (ApplicationSettingsBase)typeof(FormMain).Assembly.GetType("FENRERA_WinForms.Properties.Settings").GetProperty("Default").GetValue(null);
+			var settings = DialogTests.Settings();
 			object oldFolder = settings["DefaultExportLocation"];
 			string folder = Path.Combine(Path.GetTempPath(), "FENRERA_Certification_" + Guid.NewGuid().ToString("N"));
 			Directory.CreateDirectory(folder);
