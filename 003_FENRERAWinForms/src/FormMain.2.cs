@@ -165,7 +165,7 @@ namespace FENRERA_WinForms {
             }
         }
 
-        private static ListViewItem CreateSoilListViewItem(SoilLayer item) {
+        internal static ListViewItem CreateSoilListViewItem(SoilLayer item) {
             var listViewItem = new ListViewItem {
                 Tag = item,
                 UseItemStyleForSubItems = true,

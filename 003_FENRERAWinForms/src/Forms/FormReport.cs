@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
+using System.Linq;
 using System.Windows.Forms;
 using FENRERA.Entities;
 using FENRERA_WinForms.Report;
@@ -214,12 +215,8 @@ namespace FENRERA_WinForms.Forms
 			{
 				if (layer == null)
 					continue;
-				SoilStrength strength = layer.SoilStrength;
-				layerRows.Add(new[]
-				{
-					layer.LayerNum.ToString(), (layer.ThicknessCM / 100d).ToString(), layer.BaseDepth.ToString(),
-					strength?.SoilTypePrimary?.Name, strength?.Name, strength?.Cohesion.ToString(), strength?.FrictionAngle.ToString(), strength?.Density.ToString()
-				});
+				// The same cells as the main window's soil layer list.
+				layerRows.Add(FormMain.CreateSoilListViewItem(layer).SubItems.Cast<ListViewItem.ListViewSubItem>().Select(cell => cell.Text).ToArray());
 			}
 			y = DrawTable(graphics, layerRows, new float[] { 35, 60, 65, 80, 80, 60, 70, 65 }, MARGIN, y, font, fontBold) + 10;
 
