@@ -37,15 +37,16 @@ namespace FENRERA_WinForms
         {
             // Populate Rotation values
             dgvResults.Rows[0].Cells[0].Value = output.Perm_GL_RotationResult.Value.ToString("0.###");
-            // Every result and limit is nullable and read with .Value, so all twelve must be set
-            // before this is called, or it throws. Columns run Permanent, Serviceability,
+            // Every result and limit is nullable. Permanent and Serviceability are read with .Value,
+            // so those eight must be set; the Ultimate four stay null when the input's CheckUltimate
+            // is false, and their cells are left blank. Columns run Permanent, Serviceability,
             // Ultimate, each as a result/limit pair. "0.###" keeps at most three decimals and
             // drops trailing zeros: 0.5000 shows as "0.5" and 1.23456 as "1.235".
             dgvResults.Rows[0].Cells[1].Value = output.Perm_GL_RotationLimit.Value.ToString("0.###");
             dgvResults.Rows[0].Cells[2].Value = output.Serv_GL_RotationResult.Value.ToString("0.###");
             dgvResults.Rows[0].Cells[3].Value = output.Serv_GL_RotationLimit.Value.ToString("0.###");
-            dgvResults.Rows[0].Cells[4].Value = output.Ultimate_GL_RotationResult.Value.ToString("0.###");
-            dgvResults.Rows[0].Cells[5].Value = output.Ultimate_GL_RotationLimit.Value.ToString("0.###");
+            dgvResults.Rows[0].Cells[4].Value = output.Ultimate_GL_RotationResult?.ToString("0.###");
+            dgvResults.Rows[0].Cells[5].Value = output.Ultimate_GL_RotationLimit?.ToString("0.###");
 
             // Populate Deflection values
             dgvResults.Rows[1].Cells[0].Value = output.Perm_GL_DeflectionResult.Value.ToString("0.###");
@@ -53,8 +54,8 @@ namespace FENRERA_WinForms
             dgvResults.Rows[1].Cells[1].Value = output.Perm_GL_DeflectionLimit.Value.ToString("0.###");
             dgvResults.Rows[1].Cells[2].Value = output.Serv_GL_DeflectionResult.Value.ToString("0.###");
             dgvResults.Rows[1].Cells[3].Value = output.Serv_GL_DeflectionLimit.Value.ToString("0.###");
-            dgvResults.Rows[1].Cells[4].Value = output.Ultimate_GL_DeflectionResult.Value.ToString("0.###");
-            dgvResults.Rows[1].Cells[5].Value = output.Ultimate_GL_DeflectionLimit.Value.ToString("0.###");
+            dgvResults.Rows[1].Cells[4].Value = output.Ultimate_GL_DeflectionResult?.ToString("0.###");
+            dgvResults.Rows[1].Cells[5].Value = output.Ultimate_GL_DeflectionLimit?.ToString("0.###");
         }
 
         /// <summary>

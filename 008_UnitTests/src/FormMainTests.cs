@@ -100,10 +100,11 @@ namespace UnitTests
         }
 
         [TestMethod]
-        public void ViewInput_ShowsItsFieldsSoilLayersAndStoredResults()
+        public void ViewInput_ShowsItsFieldsSoilLayersAndStoredResults_UltimateBlankWhenNotChecked()
         {
             FormMain calculated = NewInput("View " + Guid.NewGuid().ToString("N"), "T14/6", "2", "Native Excavation", "cg");
             string name = MyInput(calculated).PoleName;
+            MyInput(calculated).CheckUltimate = false;
             Click(calculated, "btnCalculate_Click");
 
             FormMain form = new FormMain();
@@ -117,6 +118,10 @@ namespace UnitTests
             Assert.AreEqual(3, Field<ListViewEx>(form, "listViewSoilLayers").Items.Count);
             Assert.AreEqual("T14/6", Field<ListViewEx>(form, "listViewResults1").Items[0].SubItems[1].Text);
             Assert.AreEqual(name, Field<TextBoxX>(form, "txtCurrentPoleName").Text);
+            DataGridViewRow rotation = Field<DataGridViewX>(form, "dgvResults").Rows[0];
+            Assert.AreEqual("0.041", rotation.Cells[0].Value);
+            Assert.IsNull(rotation.Cells[4].Value);
+            Assert.IsNull(rotation.Cells[5].Value);
         }
 
         [TestMethod]
