@@ -66,14 +66,7 @@ namespace FENRERA_WinForms
             int nextLayerNum = 1;
             foreach (ListViewItem item in listViewLayers.Items)
                 nextLayerNum = Math.Max(nextLayerNum, ((UserSoilLayer)item.Tag).LayerNum + 1);
-            using (var formUserSoil = new FormUserSoil(myInput, null, nextLayerNum, LabelText()))
-            {
-                if (formUserSoil.ShowDialog(this) == DialogResult.OK)
-                {
-                    myChanged = true;
-                    LoadLayers();
-                }
-            }
+            ShowFormUserSoil(null, nextLayerNum);
         }
 
         private void buttonEdit_Click(object sender, EventArgs e)
@@ -81,7 +74,15 @@ namespace FENRERA_WinForms
             var layer = SelectedLayer();
             if (layer == null)
                 return;
-            using (var formUserSoil = new FormUserSoil(myInput, layer, layer.LayerNum, LabelText()))
+            ShowFormUserSoil(layer, layer.LayerNum);
+        }
+
+        /// <summary>
+        /// Adds (layer null) or edits a layer in FormUserSoil and reloads the list when it is saved.
+        /// </summary>
+        private void ShowFormUserSoil(UserSoilLayer layer, int layerNum)
+        {
+            using (var formUserSoil = new FormUserSoil(myInput, layer, layerNum, LabelText()))
             {
                 if (formUserSoil.ShowDialog(this) == DialogResult.OK)
                 {
