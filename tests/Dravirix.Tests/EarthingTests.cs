@@ -124,6 +124,7 @@ namespace Dravirix.Tests
 		{
 			EarthGrid grid = BuildGrid();
 			grid.UseDefaultFault = true;
+			grid.SystemFrequency = 60;
 			new EarthGridCalculator(grid).Calculate();
 
 			StringWriter text = new StringWriter();
@@ -138,6 +139,7 @@ namespace Dravirix.Tests
 			EarthGridBinarySerializer.Serialize(new BinaryWriter(stream), grid);
 			stream.Position = 0;
 			EarthGrid fromBinary = EarthGridBinarySerializer.Deserialize(new BinaryReader(stream));
+			Assert.AreEqual(60, fromXml.SystemFrequency);
 
 			foreach (EarthGrid loaded in new EarthGrid[] { fromXml, fromBinary })
 			{
@@ -157,7 +159,8 @@ namespace Dravirix.Tests
 			string avc = "<AVCDocument><SegmentationList><GroupList>" +
 				"<Group GroupName=\"Rod\" OuterRadius=\"0.008\" InnerRadius=\"0\" GroupType=\"4\" IsCovered=\"0\" Conductivity=\"58000000\">" +
 				"<Segment><Coords X=\"0\" Y=\"0\" Z=\"0\" /><Coords X=\"0\" Y=\"0\" Z=\"3\" /></Segment></Group></GroupList>" +
-				"<SoilModel><SoilLayer Resistivity=\"100\" Depth=\"10\" /></SoilModel></SegmentationList></AVCDocument>";
+				"<SoilModel><SoilLayer Resistivity=\"100\" Depth=\"10\" /><SoilLayer><Resistivity>300</Resistivity><Depth>20</Depth></SoilLayer></SoilModel>" +
+				"</SegmentationList></AVCDocument>";
 			XmlReader reader = XmlReader.Create(new StringReader(avc));
 			reader.MoveToContent();
 
@@ -167,6 +170,8 @@ namespace Dravirix.Tests
 			Assert.AreEqual(SegmentGroupType.Pipe, grid.SegmentGroups[0].GroupType);
 			Assert.AreEqual(3.0, grid.SegmentGroups[0].TotalConductorLength, 1e-9);
 			Assert.AreEqual(100, grid.SoilLayers[0].Resistivity);
+			// Child elements written without whitespace between them are all read.
+			Assert.AreEqual(20, grid.SoilLayers[1].Depth);
 
 			XmlReader other = XmlReader.Create(new StringReader("<Grid />"));
 			other.MoveToContent();

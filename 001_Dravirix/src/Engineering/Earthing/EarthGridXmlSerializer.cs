@@ -27,6 +27,7 @@ namespace Dravirix.Engineering.Earthing
 			writer.WriteAttributeString("useDefaultFault", grid.UseDefaultFault.ToString());
 			writer.WriteAttributeString("segmentationValid", grid.SegmentationValid.ToString());
 			writer.WriteAttributeString("calculationResultsValid", grid.CalculationResultsValid.ToString());
+			writer.WriteAttributeString("systemFrequency", grid.SystemFrequency.ToString());
 
 			writer.WriteStartElement("SegmentGroups");	
 			foreach (SegmentGroup item in grid.SegmentGroups)
@@ -314,10 +315,10 @@ namespace Dravirix.Engineering.Earthing
 										if (myReader.NodeType != XmlNodeType.EndElement)
 										{
 											// ReadElementContentAsDouble leaves the reader on the
-											// node after the end tag. The Read that follows then
-											// moves one more node, which can skip a sibling that
-											// comes straight after it.
+											// node after the end tag, so the loop goes on from there
+											// without the Read that follows.
 											grid.SystemFrequency = myReader.ReadElementContentAsDouble();
+											continue;
 										}
 									}
 
@@ -458,6 +459,7 @@ namespace Dravirix.Engineering.Earthing
 											{
 												simple = true;
 											}
+											continue;
 										}
 									}
 									else if (myReader.Name == "FaultLocation")
@@ -553,6 +555,7 @@ namespace Dravirix.Engineering.Earthing
 							// Rebuilds the complex value, keeping the imaginary part already read,
 							// so the two children may appear in either order.
 							oInputImpedance.Impedance = new Math.Complex(myReader.ReadElementContentAsDouble(), oInputImpedance.Impedance.Imaginary);
+							continue;
 						}
 					}
 					else if (myReader.Name == "ImpedanceImag")
@@ -560,6 +563,7 @@ namespace Dravirix.Engineering.Earthing
 						if (myReader.NodeType != XmlNodeType.EndElement)
 						{
 							oInputImpedance.Impedance = new Math.Complex(oInputImpedance.Impedance.Real, myReader.ReadElementContentAsDouble());
+							continue;
 						}
 					}
 					else if (myReader.Name == "Coords")
@@ -610,6 +614,7 @@ namespace Dravirix.Engineering.Earthing
 											oInputImpedance.Location = new Point3(myReader.ReadElementContentAsDouble(),
 																				  oInputImpedance.Location.Y,
 																				  oInputImpedance.Location.Z);
+											continue;
 										}
 
 									}
@@ -620,6 +625,7 @@ namespace Dravirix.Engineering.Earthing
 											oInputImpedance.Location = new Point3(oInputImpedance.Location.X,
 																				  myReader.ReadElementContentAsDouble(),
 																				  oInputImpedance.Location.Z);
+											continue;
 										}
 									}
 									else if (myReader.Name == "Z")
@@ -629,6 +635,7 @@ namespace Dravirix.Engineering.Earthing
 											oInputImpedance.Location = new Point3(oInputImpedance.Location.X,
 																				  oInputImpedance.Location.Y,
 																				  myReader.ReadElementContentAsDouble());
+											continue;
 										}
 									}
 
@@ -689,6 +696,7 @@ namespace Dravirix.Engineering.Earthing
 						if (myReader.NodeType != XmlNodeType.EndElement)
 						{
 							oFaultLocation.FaultCurrent = new Math.Complex(myReader.ReadElementContentAsDouble(), oFaultLocation.FaultCurrent.Imaginary);
+							continue;
 						}
 					}
 					else if (myReader.Name == "CurrentImag")
@@ -696,6 +704,7 @@ namespace Dravirix.Engineering.Earthing
 						if (myReader.NodeType != XmlNodeType.EndElement)
 						{
 							oFaultLocation.FaultCurrent = new Math.Complex(oFaultLocation.FaultCurrent.Real, myReader.ReadElementContentAsDouble());
+							continue;
 						}
 					}
 					else if (myReader.Name == "Coords")
@@ -743,6 +752,7 @@ namespace Dravirix.Engineering.Earthing
 											oFaultLocation.Location = new Point3(myReader.ReadElementContentAsDouble(),
 																				  oFaultLocation.Location.Y,
 																				  oFaultLocation.Location.Z);
+											continue;
 										}
 
 									}
@@ -753,6 +763,7 @@ namespace Dravirix.Engineering.Earthing
 											oFaultLocation.Location = new Point3(oFaultLocation.Location.X,
 																				  myReader.ReadElementContentAsDouble(),
 																				  oFaultLocation.Location.Z);
+											continue;
 										}
 									}
 									else if (myReader.Name == "Z")
@@ -762,6 +773,7 @@ namespace Dravirix.Engineering.Earthing
 											oFaultLocation.Location = new Point3(oFaultLocation.Location.X,
 																				  oFaultLocation.Location.Y,
 																				  myReader.ReadElementContentAsDouble());
+											continue;
 										}
 									}
 
@@ -816,6 +828,7 @@ namespace Dravirix.Engineering.Earthing
 						if (myReader.NodeType != XmlNodeType.EndElement)
 						{
 							oSoilLayer.Resistivity = myReader.ReadElementContentAsDouble();
+							continue;
 						}
 					}
 					else if (myReader.Name == "Depth")
@@ -823,6 +836,7 @@ namespace Dravirix.Engineering.Earthing
 						if (myReader.NodeType != XmlNodeType.EndElement)
 						{
 							oSoilLayer.Depth = myReader.ReadElementContentAsDouble();
+							continue;
 						}
 					}
 
@@ -948,6 +962,7 @@ namespace Dravirix.Engineering.Earthing
 						if (myReader.NodeType != XmlNodeType.EndElement)
 						{
 							oSegGroup.Name = myReader.ReadElementContentAsString();
+							continue;
 						}
 					}
 					else if (myReader.Name == "OuterRadius")
@@ -955,6 +970,7 @@ namespace Dravirix.Engineering.Earthing
 						if (myReader.NodeType != XmlNodeType.EndElement)
 						{
 							oSegGroup.OuterRadius = myReader.ReadElementContentAsDouble();
+							continue;
 						}
 					}
 					else if (myReader.Name == "InnerRadius")
@@ -962,6 +978,7 @@ namespace Dravirix.Engineering.Earthing
 						if (myReader.NodeType != XmlNodeType.EndElement)
 						{
 							oSegGroup.InnerRadius = myReader.ReadElementContentAsDouble();
+							continue;
 						}
 					}
 					else if(myReader.Name == "Conductivity")
@@ -969,6 +986,7 @@ namespace Dravirix.Engineering.Earthing
 						if(myReader.NodeType != XmlNodeType.EndElement)
 						{
 							oSegGroup.Material = Material.FromConductivity(myReader.ReadElementContentAsDouble());
+							continue;
 						}
 					}
 					else if (myReader.Name == "GroupType")
@@ -1001,6 +1019,7 @@ namespace Dravirix.Engineering.Earthing
 							{
 								oSegGroup.GroupType = SegmentGroupType.Construction;
 							}
+							continue;
 
 
 						}
@@ -1017,6 +1036,7 @@ namespace Dravirix.Engineering.Earthing
 							{
 								oSegGroup.Covered = true;
 							}
+							continue;
 						}
 					}
 
@@ -1105,6 +1125,7 @@ namespace Dravirix.Engineering.Earthing
 											{
 												oSegment.End = new Point3(value, oSegment.End.Y, oSegment.End.Z);
 											}
+											continue;
 										}
 
 									}
@@ -1121,6 +1142,7 @@ namespace Dravirix.Engineering.Earthing
 											{
 												oSegment.End = new Point3(oSegment.End.X, value, oSegment.End.Z);
 											}
+											continue;
 										}
 									}
 									else if (myReader.Name == "Z")
@@ -1136,6 +1158,7 @@ namespace Dravirix.Engineering.Earthing
 											{
 												oSegment.End = new Point3(oSegment.End.X, oSegment.End.Y, value);
 											}
+											continue;
 										}
 									}
 
@@ -1176,6 +1199,7 @@ namespace Dravirix.Engineering.Earthing
 														{
 															double x = myReader.ReadElementContentAsDouble();
 															oSegment.Start = new Point3(x, oSegment.Start.Y, oSegment.Start.Z);
+															continue;
 														}
 
 													}
@@ -1185,6 +1209,7 @@ namespace Dravirix.Engineering.Earthing
 														{
 															double y = myReader.ReadElementContentAsDouble();
 															oSegment.Start = new Point3(oSegment.Start.X, y, oSegment.Start.Z);
+															continue;
 														}
 													}
 													else if (myReader.Name == "Z")
@@ -1193,6 +1218,7 @@ namespace Dravirix.Engineering.Earthing
 														{
 															double z = myReader.ReadElementContentAsDouble();
 															oSegment.Start = new Point3(oSegment.Start.X, oSegment.Start.Y, z);
+															continue;
 														}
 													}
 
@@ -1238,6 +1264,7 @@ namespace Dravirix.Engineering.Earthing
 														{
 															double x = myReader.ReadElementContentAsDouble();
 															oSegment.End = new Point3(x, oSegment.End.Y, oSegment.End.Z);
+															continue;
 														}
 
 													}
@@ -1247,6 +1274,7 @@ namespace Dravirix.Engineering.Earthing
 														{
 															double y = myReader.ReadElementContentAsDouble();
 															oSegment.End = new Point3(oSegment.End.X, y, oSegment.End.Z);
+															continue;
 														}
 													}
 													else if (myReader.Name == "Z")
@@ -1255,6 +1283,7 @@ namespace Dravirix.Engineering.Earthing
 														{
 															double z = myReader.ReadElementContentAsDouble();
 															oSegment.End = new Point3(oSegment.End.X, oSegment.End.Y, z);
+															continue;
 														}
 													}
 
@@ -1309,6 +1338,8 @@ namespace Dravirix.Engineering.Earthing
 						oEarthGrid.CalculationResultsValid = bool.Parse(reader.Value);
 					else if (reader.Name == "leakageCalculationsValid")
 						oEarthGrid.CalculationResultsValid = bool.Parse(reader.Value);
+					else if (reader.Name == "systemFrequency")
+						oEarthGrid.SystemFrequency = double.Parse(reader.Value);
 				}
 
 				reader.MoveToElement();
