@@ -495,7 +495,7 @@ namespace Dravirix.Engineering.Earthing
                                 return new Intersection(proposedSegment, this, IntersectionType.Invalid);
                             else
                                 return new Intersection(proposedSegment, this, IntersectionType.EndPoint, proposedSegment.NearestEndPoint(End), NearestEndPoint(End));
-                        else if (proposedSegment.End < Start)
+                        else if (proposedSegment.End < End)
                             return new Intersection(proposedSegment, this, IntersectionType.Invalid);
                         else
                             return new Intersection(proposedSegment, this, IntersectionType.EndPoint, proposedSegment.NearestEndPoint(End), NearestEndPoint(End));
@@ -837,7 +837,7 @@ namespace Dravirix.Engineering.Earthing
                     }
                     else if (System.Math.Abs(T1 = axb.Y * cxd.Z - axb.Z * cxd.Y) > Globals.SegmentTolerance)        // check y-z plane
                     {
-                        b = axb.Z * (S.Start.Y - Start.Z);
+                        b = axb.Z * (S.Start.Y - Start.Y);
                         b = b - axb.Y * (S.Start.Z - Start.Z);
                         b = b / T1;
                     }
