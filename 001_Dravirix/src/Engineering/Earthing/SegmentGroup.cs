@@ -430,9 +430,10 @@ namespace Dravirix.Engineering.Earthing
                             if((unit1.Distance(unit2*Factor)/RefSeg.Length) < Globals.SegmentTolerance)
                             {
                                 point = RefSeg.End;
-                                // The merged segment spans the two far ends, leaving out the
-                                // shared point.
-                                Segment s = new Segment(point,Seg2.End);
+                                // For opposite directions the merged segment spans the two far
+                                // ends, leaving out the shared point; for the same direction it
+                                // runs from the shared point to the farther end.
+                                Segment s = Factor > 0 ? new Segment(RefSeg.Start, Factor >= 1 ? RefSeg.End : Seg2.End) : new Segment(point,Seg2.End);
                                 mySegments.Remove(RefSeg);
                                 mySegments.Remove(Seg2);
                                 mySegments.AddFinal(s);
