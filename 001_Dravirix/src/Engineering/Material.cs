@@ -26,7 +26,7 @@ namespace Dravirix.Engineering
 		public static readonly Material Steel = new Material("Steel", 5550000);
 		public static readonly Material Tin = new Material("Tin", 9091000);
 		public static readonly Material Titanium = new Material("Titanium", 2326000);
-		public static readonly Material WhiteTin = new Material("WhiteTin", 63000000);
+		public static readonly Material WhiteTin = new Material("WhiteTin", 9091000);
 		public static readonly Material Zinc = new Material("Zinc", 16892000);
 		/// <summary>
 		/// Empty has a null name and zero conductivity, so it equals FromConductivity(0).
