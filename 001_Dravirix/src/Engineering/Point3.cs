@@ -203,15 +203,15 @@ namespace Dravirix.Engineering
 			}
 			else if (Math.Abs(point.Z - this.Z) > Tolerance) return false;
 
-			// The ratios are compared by absolute value. Axes with zero direction are left out of
+			// The ratios are compared with their signs. Axes with zero direction are left out of
 			// the comparison.
-			if ((Math.Abs(Math.Abs(n.X) - Math.Abs(n.Y)) < Tolerance) || (xZero == 1) || (yZero == 1))
+			if ((Math.Abs(n.X - n.Y) < Tolerance) || (xZero == 1) || (yZero == 1))
 			{
 				// for nonzero ratios, should all be about equal
 				// for zero ratios, need only consider nonzero values
-				if ((Math.Abs(Math.Abs(n.Y) - Math.Abs(n.Z)) < Tolerance) || (yZero == 1) || (zZero == 1))
+				if ((Math.Abs(n.Y - n.Z) < Tolerance) || (yZero == 1) || (zZero == 1))
 				{
-					if ((Math.Abs(Math.Abs(n.Z) - Math.Abs(n.X)) < Tolerance) || (zZero == 1) || (xZero == 1))
+					if ((Math.Abs(n.Z - n.X) < Tolerance) || (zZero == 1) || (xZero == 1))
 					{
 						return true;
 					}
@@ -274,7 +274,8 @@ namespace Dravirix.Engineering
 
 		public override int GetHashCode()
 		{
-			return (int)(Math.Pow(myX, myX) * Math.Pow(myY, myY) * Math.Pow(myZ, myZ));
+			// Equality is by distance within Tolerance, so only a constant hash is consistent with it.
+			return 0;
 		}
 
 		public override string ToString()
