@@ -326,19 +326,19 @@ namespace Dravirix.Maps
 		#region private static void CorrectPixel(ref int x, ref int y, int zoomLevel)
 		/// <summary>
 		/// Wraps pixels into the world by whole world widths; a value exactly equal to the map size
-		/// is left as it is.
+		/// wraps to zero.
 		/// </summary>
 		private static void CorrectPixel(ref int x, ref int y, int zoomLevel)
 		{
 			int mapSize = (int)MapSize(zoomLevel);
 			while (x < 0)
 				x = mapSize + x;
-			while (x > mapSize)
+			while (x >= mapSize)
 				x = x - mapSize;
 
 			while (y < 0)
 				y = mapSize + y;
-			while (y > mapSize)
+			while (y >= mapSize)
 				y = y - mapSize;
 		}
 		#endregion
@@ -395,11 +395,11 @@ namespace Dravirix.Maps
 			double y2 = 0.5 - Math.Log((1.0 + sinLatitude) / (1.0 - sinLatitude)) / (4.0 * Math.PI);
 
 			// the ratio of screenWidth to x-width and screenHeight to y-height should be matched
-			double d1 = screenWidth / (x2 - x1);
-			double d2 = screenHeight / (y2 - y1);
+			double d1 = screenWidth / Math.Abs(x2 - x1);
+			double d2 = screenHeight / Math.Abs(y2 - y1);
 
 			// ratio = ((256 * 2^zoomLevel) / 256) = 2^zoomLevel
-			uint ratio = d1 < d2 ? (uint)Math.Ceiling(d1) : (uint)Math.Ceiling(d2);
+			uint ratio = (uint)Math.Min(Math.Ceiling(Math.Min(d1, d2)), uint.MaxValue);
 
 			// because ratio = 2^zoomLevel, we need to find in what power we need to raise two to get ratio (i.e. log2(ratio))
 			int zoomLevel = 0;
