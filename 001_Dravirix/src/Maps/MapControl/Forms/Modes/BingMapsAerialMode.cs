@@ -6,6 +6,7 @@ namespace Dravirix.Maps.MapControl.Forms.Modes
     using System;
     using System.Collections.Generic;
     using System.Drawing;
+    using System.Globalization;
     using System.Net;
     using System.Xml;
 
@@ -92,7 +93,7 @@ namespace Dravirix.Maps.MapControl.Forms.Modes
             }
             catch (Exception)
             {
-                /* Do nothing */
+                myMetadata = null;
             }
             finally
             {
@@ -130,12 +131,12 @@ namespace Dravirix.Maps.MapControl.Forms.Modes
 
                     foreach (XmlNode coverageArea in coverageAreas)
                     {
-                        var south = double.Parse(coverageArea.SelectSingleNode(".//rest:SouthLatitude", manager).InnerText);
-                        var north = double.Parse(coverageArea.SelectSingleNode(".//rest:NorthLatitude", manager).InnerText);
-                        var west = double.Parse(coverageArea.SelectSingleNode(".//rest:WestLongitude", manager).InnerText);
-                        var east = double.Parse(coverageArea.SelectSingleNode(".//rest:EastLongitude", manager).InnerText);
-                        var zoomMin = double.Parse(coverageArea.SelectSingleNode(".//rest:ZoomMin", manager).InnerText);
-                        var zoomMax = double.Parse(coverageArea.SelectSingleNode(".//rest:ZoomMax", manager).InnerText);
+                        var south = double.Parse(coverageArea.SelectSingleNode(".//rest:SouthLatitude", manager).InnerText, CultureInfo.InvariantCulture);
+                        var north = double.Parse(coverageArea.SelectSingleNode(".//rest:NorthLatitude", manager).InnerText, CultureInfo.InvariantCulture);
+                        var west = double.Parse(coverageArea.SelectSingleNode(".//rest:WestLongitude", manager).InnerText, CultureInfo.InvariantCulture);
+                        var east = double.Parse(coverageArea.SelectSingleNode(".//rest:EastLongitude", manager).InnerText, CultureInfo.InvariantCulture);
+                        var zoomMin = double.Parse(coverageArea.SelectSingleNode(".//rest:ZoomMin", manager).InnerText, CultureInfo.InvariantCulture);
+                        var zoomMax = double.Parse(coverageArea.SelectSingleNode(".//rest:ZoomMax", manager).InnerText, CultureInfo.InvariantCulture);
 
                         if (zoomLevel >= zoomMin && zoomLevel <= zoomMax && topLeft.Latitude > south && bottomRight.Latitude < north && topLeft.Longitude < east && bottomRight.Longitude > west)
                             if (!result.Contains((Attribution)attribution))
