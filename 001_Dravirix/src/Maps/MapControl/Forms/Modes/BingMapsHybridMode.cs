@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Net;
 using System.Xml;
 using System.Drawing;
+using System.Globalization;
 
 using Dravirix.Maps.MapControl.Forms.Core;
 
@@ -99,14 +100,14 @@ namespace Dravirix.Maps.MapControl.Forms.Modes
 					string cpText = providerNode.SelectSingleNode(".//rest:Attribution", nsmgr).InnerText;
 					foreach (XmlNode rangeNode in providerNode.SelectNodes(".//rest:CoverageArea", nsmgr))
 					{
-						// Double.Parse uses the current culture, so these values are read with the
+						// These values are read with the invariant culture, independent of the
 						// machine's decimal separator.
-						Double southLat = Double.Parse(rangeNode.SelectSingleNode(".//rest:SouthLatitude", nsmgr).InnerText);
-						Double northLat = Double.Parse(rangeNode.SelectSingleNode(".//rest:NorthLatitude", nsmgr).InnerText);
-						Double westLong = Double.Parse(rangeNode.SelectSingleNode(".//rest:WestLongitude", nsmgr).InnerText);
-						Double eastLong = Double.Parse(rangeNode.SelectSingleNode(".//rest:EastLongitude", nsmgr).InnerText);
-						Double zoomMin = Double.Parse(rangeNode.SelectSingleNode(".//rest:ZoomMin", nsmgr).InnerText);
-						Double zoomMax = Double.Parse(rangeNode.SelectSingleNode(".//rest:ZoomMax", nsmgr).InnerText);
+						Double southLat = Double.Parse(rangeNode.SelectSingleNode(".//rest:SouthLatitude", nsmgr).InnerText, CultureInfo.InvariantCulture);
+						Double northLat = Double.Parse(rangeNode.SelectSingleNode(".//rest:NorthLatitude", nsmgr).InnerText, CultureInfo.InvariantCulture);
+						Double westLong = Double.Parse(rangeNode.SelectSingleNode(".//rest:WestLongitude", nsmgr).InnerText, CultureInfo.InvariantCulture);
+						Double eastLong = Double.Parse(rangeNode.SelectSingleNode(".//rest:EastLongitude", nsmgr).InnerText, CultureInfo.InvariantCulture);
+						Double zoomMin = Double.Parse(rangeNode.SelectSingleNode(".//rest:ZoomMin", nsmgr).InnerText, CultureInfo.InvariantCulture);
+						Double zoomMax = Double.Parse(rangeNode.SelectSingleNode(".//rest:ZoomMax", nsmgr).InnerText, CultureInfo.InvariantCulture);
 						// Overlap test: the view's top edge must be north of the area's south
 						// edge, its bottom south of the area's north edge, and likewise for west
 						// and east.
@@ -147,7 +148,7 @@ namespace Dravirix.Maps.MapControl.Forms.Modes
 				myMetadata = new XmlDocument();
 				myMetadata.Load(response.GetResponseStream());
 			}
-			catch (Exception) {}
+			catch (Exception) { myMetadata = null; }
 			finally
 			{
 				this._metadataLoaded = true;
