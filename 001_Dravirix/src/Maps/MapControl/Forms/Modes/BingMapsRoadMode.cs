@@ -6,6 +6,7 @@ namespace Dravirix.Maps.MapControl.Forms.Modes
     using System;
     using System.Collections.Generic;
     using System.Drawing;
+    using System.Globalization;
     using System.Net;
     using System.Xml;
 
@@ -129,12 +130,12 @@ namespace Dravirix.Maps.MapControl.Forms.Modes
 
                     foreach (XmlNode coverageArea in coverageAreas)
                     {
-                        var south = double.Parse(coverageArea.SelectSingleNode(".//rest:SouthLatitude", manager).InnerText);
-                        var north = double.Parse(coverageArea.SelectSingleNode(".//rest:NorthLatitude", manager).InnerText);
-                        var west = double.Parse(coverageArea.SelectSingleNode(".//rest:WestLongitude", manager).InnerText);
-                        var east = double.Parse(coverageArea.SelectSingleNode(".//rest:EastLongitude", manager).InnerText);
-                        var zoomMin = double.Parse(coverageArea.SelectSingleNode(".//rest:ZoomMin", manager).InnerText);
-                        var zoomMax = double.Parse(coverageArea.SelectSingleNode(".//rest:ZoomMax", manager).InnerText);
+                        var south = double.Parse(coverageArea.SelectSingleNode(".//rest:SouthLatitude", manager).InnerText, CultureInfo.InvariantCulture);
+                        var north = double.Parse(coverageArea.SelectSingleNode(".//rest:NorthLatitude", manager).InnerText, CultureInfo.InvariantCulture);
+                        var west = double.Parse(coverageArea.SelectSingleNode(".//rest:WestLongitude", manager).InnerText, CultureInfo.InvariantCulture);
+                        var east = double.Parse(coverageArea.SelectSingleNode(".//rest:EastLongitude", manager).InnerText, CultureInfo.InvariantCulture);
+                        var zoomMin = double.Parse(coverageArea.SelectSingleNode(".//rest:ZoomMin", manager).InnerText, CultureInfo.InvariantCulture);
+                        var zoomMax = double.Parse(coverageArea.SelectSingleNode(".//rest:ZoomMax", manager).InnerText, CultureInfo.InvariantCulture);
 
                         // This is a rectangle overlap test. For example, at zoom 10 a view from 40
                         // to 39 latitude credits an area running south 38 to north 41.
@@ -169,8 +170,8 @@ namespace Dravirix.Maps.MapControl.Forms.Modes
 
         /// <summary>
         /// Errors are swallowed, but the loaded flag is still set in finally, so a failed fetch is
-        /// never retried. If the document failed partway through loading, myMetadata can be a
-        /// non-null but empty document.
+        /// never retried. If the document failed partway through loading, myMetadata stays
+        /// null.
         /// </summary>
         private void GetRoadMetadata()
         {
@@ -180,8 +181,9 @@ namespace Dravirix.Maps.MapControl.Forms.Modes
             {
                 HttpWebResponse response = RunWebRequest(uri);
 
-                myMetadata = new XmlDocument();
-                myMetadata.Load(response.GetResponseStream());
+                var document = new XmlDocument();
+                document.Load(response.GetResponseStream());
+                myMetadata = document;
             }
             catch (Exception)
             {
