@@ -55,6 +55,10 @@ namespace Dravirix.Tests
 
 			Assert.AreEqual(0, back.Distance(point) * 1000, 1.0);
 
+			// Near the zone's edge the fourth-order latitude term is metres.
+			var edge = new MapCoordinate(-33.87, 155.9);
+			Assert.AreEqual(0, new MapCoordinate(edge.Zone, edge.Eastings, edge.Northings).Distance(edge) * 1000, 1.0);
+
 			// West of zone 31 the central meridian is already negative.
 			var west = new MapCoordinate(40.7128, -74.006);
 			var westBack = new MapCoordinate(west.Zone, west.Eastings, west.Northings);

@@ -406,7 +406,7 @@ namespace Dravirix.Maps
 
             // MaxLongitude supplies the 180 of the radian-to-degree conversion, so changing that
             // bound would change every latitude computed here.
-            double Clatitude = MaxLongitude * (Cf - CoEffccpRatio * (CcaseA + CaseB + CCaseC)) / Math.PI;
+            double Clatitude = MaxLongitude * (Cf - CoEffccpRatio * (CcaseA - CaseB + CCaseC)) / Math.PI;
             double Clongitude = (CCaseD - CCaseE + CCaseF) / Math.Cos(Cf) * 180 / Math.PI;
             double centralLongitude = UTMCM - Clongitude;
 
@@ -630,7 +630,7 @@ namespace Dravirix.Maps
             writer.Write(myLatitude);
             writer.Write(myLongitude);
             writer.Write(myUTMValidFlag);
-            writer.Write(myZone);
+            writer.Write(myZone ?? "");
             writer.Write(myEastings);
             writer.Write(myNorthings);
         }
