@@ -25,6 +25,7 @@ namespace Dravirix.OpenGL
         [DllImport("opengl32.dll", ExactSpelling = true)]
         internal static extern void glAlphaFunc(AlphaFunction func, float @ref);
         [DllImport("opengl32.dll", ExactSpelling = true)]
+        [return: MarshalAs(UnmanagedType.I1)]
         internal static extern unsafe bool glAreTexturesResident(Int32 n, UInt32* textures, [Out] bool* residences);
         [DllImport("opengl32.dll", ExactSpelling = true)]
         internal static extern void glArrayElement(Int32 i);
@@ -547,6 +548,7 @@ namespace Dravirix.OpenGL
         [DllImport("opengl32.dll", ExactSpelling = true)]
         internal unsafe static extern void glUniformMatrix4x3fv(int location, int count, bool transpose, float* value);
         [DllImport("opengl32.dll", ExactSpelling = true)]
+        [return: MarshalAs(UnmanagedType.I1)]
         internal static extern bool glUnmapBuffer(BufferTarget target);
         [DllImport("opengl32.dll", ExactSpelling = true)]
         internal static extern void glUseProgram(uint program);
