@@ -1,6 +1,7 @@
 #pragma warning disable 1591
 
 using System;
+using System.Collections.Generic;
 using System.Runtime.InteropServices;
 using System.Drawing;
 using System.Security;
@@ -1000,7 +1001,7 @@ namespace Dravirix.OpenGL
 			}
 			finally
 			{
-				pointer_ptr.Free();
+				KeepColorPointer(pointer_ptr);
 			}
 		}
 	
@@ -1013,7 +1014,7 @@ namespace Dravirix.OpenGL
 			}
 			finally
 			{
-				pointer_ptr.Free();
+				KeepColorPointer(pointer_ptr);
 			}
 		}
 	
@@ -1026,13 +1027,13 @@ namespace Dravirix.OpenGL
 			}
 			finally
 			{
-				pointer_ptr.Free();
+				KeepColorPointer(pointer_ptr);
 			}
 		}
 	
 		/// <summary>
 		/// Boxing pattern as in BufferData with ref T. The address handed to native code belongs to
-		/// the box, and it stays pinned only until Free runs.
+		/// the box, and it stays pinned until another colour array replaces it.
 		/// </summary>
 		public static void ColorPointer<T>(Int32 size, ColorPointerType type, Int32 stride, [In, Out] ref T pointer)
 		{
@@ -1040,13 +1041,23 @@ namespace Dravirix.OpenGL
 			try
 			{
 				Delegates.glColorPointer(size, type, stride, pointer_ptr.AddrOfPinnedObject());
-				// Copy the box back into the ref parameter before the handle is freed.
+				// Copy the box back into the ref parameter while the handle is still allocated.
 				pointer = (T)pointer_ptr.Target;
 			}
 			finally
 			{
-				pointer_ptr.Free();
+				KeepColorPointer(pointer_ptr);
 			}
+		}
+	
+		// Pin of the colour data last handed to native code, held until it is replaced.
+		private static GCHandle colorPointerHandle;
+	
+		private static void KeepColorPointer(GCHandle handle)
+		{
+			if (colorPointerHandle.IsAllocated)
+				colorPointerHandle.Free();
+			colorPointerHandle = handle;
 		}
 	
 		public static void ColorSubTable(ColorTableTarget target, Int32 start, Int32 count, PixelFormat format, PixelType type, IntPtr data)
@@ -3808,7 +3819,7 @@ namespace Dravirix.OpenGL
 		}
 	
 		/// <summary>
-		/// The array is pinned only for the length of this call.
+		/// The array stays pinned until another array is set for this index.
 		/// </summary>
 		public static void VertexAttribPointer<T>(UInt32 index, Int32 size, VertexAttribPointerType type, Boolean normalized, Int32 stride, T[] pointer) where T : struct
 		{
@@ -3819,7 +3830,7 @@ namespace Dravirix.OpenGL
 			}
 			finally
 			{
-				pointer_ptr.Free();
+				KeepVertexAttribPointer(index, pointer_ptr);
 			}
 		}
 	
@@ -3832,7 +3843,7 @@ namespace Dravirix.OpenGL
 			}
 			finally
 			{
-				pointer_ptr.Free();
+				KeepVertexAttribPointer(index, pointer_ptr);
 			}
 		}
 	
@@ -3845,13 +3856,13 @@ namespace Dravirix.OpenGL
 			}
 			finally
 			{
-				pointer_ptr.Free();
+				KeepVertexAttribPointer(index, pointer_ptr);
 			}
 		}
 	
 		/// <summary>
 		/// GCHandle.Alloc pins a boxed copy of pointer. The address given to native code is the
-		/// box's, and it is pinned only for the duration of this call.
+		/// box's, and it stays pinned until another array is set for this index.
 		/// </summary>
 		public static void VertexAttribPointer<T>(UInt32 index, Int32 size, VertexAttribPointerType type, Boolean normalized, Int32 stride, ref T pointer) where T : struct
 		{
@@ -3864,8 +3875,19 @@ namespace Dravirix.OpenGL
 			}
 			finally
 			{
-				pointer_ptr.Free();
+				KeepVertexAttribPointer(index, pointer_ptr);
 			}
+		}
+	
+		// Pins of attribute data last handed to native code, one per index, held until replaced.
+		private static readonly Dictionary<UInt32, GCHandle> vertexAttribPointerHandles = new Dictionary<UInt32, GCHandle>();
+	
+		private static void KeepVertexAttribPointer(UInt32 index, GCHandle handle)
+		{
+			GCHandle old;
+			if (vertexAttribPointerHandles.TryGetValue(index, out old) && old.IsAllocated)
+				old.Free();
+			vertexAttribPointerHandles[index] = handle;
 		}
 	
 		public static void VertexPointer(Int32 size, VertexPointerType type, Int32 stride, IntPtr pointer)
@@ -3873,8 +3895,18 @@ namespace Dravirix.OpenGL
 			Delegates.glVertexPointer(size, type, stride, pointer);
 		}
 	
+		// Pin of the vertex array last handed to native code, held until it is replaced.
+		private static GCHandle vertexPointerHandle;
+	
+		private static void KeepVertexPointer(GCHandle handle)
+		{
+			if (vertexPointerHandle.IsAllocated)
+				vertexPointerHandle.Free();
+			vertexPointerHandle = handle;
+		}
+	
 		/// <summary>
-		/// The array is pinned only while this call runs.
+		/// The array stays pinned until another array replaces it.
 		/// </summary>
 		public static void VertexPointer<T>(Int32 size, VertexPointerType type, Int32 stride, T[] pointer) where T : struct
 		{
@@ -3885,7 +3917,7 @@ namespace Dravirix.OpenGL
 			}
 			finally
 			{
-				pointer_ptr.Free();
+				KeepVertexPointer(pointer_ptr);
 			}
 		}
 	
@@ -3898,7 +3930,7 @@ namespace Dravirix.OpenGL
 			}
 			finally
 			{
-				pointer_ptr.Free();
+				KeepVertexPointer(pointer_ptr);
 			}
 		}
 	
@@ -3911,12 +3943,12 @@ namespace Dravirix.OpenGL
 			}
 			finally
 			{
-				pointer_ptr.Free();
+				KeepVertexPointer(pointer_ptr);
 			}
 		}
 	
 		/// <summary>
-		/// GCHandle.Alloc pins a boxed copy of pointer, which is pinned only until Free runs.
+		/// GCHandle.Alloc pins a boxed copy of pointer, which stays pinned until another array replaces it.
 		/// </summary>
 		public static void VertexPointer<T>(Int32 size, VertexPointerType type, Int32 stride, ref T pointer) where T : struct
 		{
@@ -3924,12 +3956,12 @@ namespace Dravirix.OpenGL
 			try
 			{
 				Delegates.glVertexPointer(size, type, stride, pointer_ptr.AddrOfPinnedObject());
-				// Copy the box back into the ref parameter before the handle is freed.
+				// Copy the box back into the ref parameter while the handle is still allocated.
 				pointer = (T)pointer_ptr.Target;
 			}
 			finally
 			{
-				pointer_ptr.Free();
+				KeepVertexPointer(pointer_ptr);
 			}
 		}
 
