@@ -59,6 +59,7 @@ namespace Dravirix.OpenGL.Windows.Forms.Entities
             Vector3 z = new Vector3(0, 0, 1);
             Vector3 line = end - start;
             Vector3 lineZ = Vector3.Cross(z, line);
+            if (lineZ.Length() == 0) { lineZ = new Vector3(1, 0, 0); }
             // Acos result converted to degrees for Rotate. For example, a line along +X gives 90.
             double lineZOmega = (180 / System.Math.PI) * System.Math.Acos(Vector3.Dot(z, line) / line.Length());
             Rotate(lineZOmega, lineZ.X, lineZ.Y, lineZ.Z, start);
