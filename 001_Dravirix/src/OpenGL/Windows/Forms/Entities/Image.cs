@@ -72,6 +72,8 @@ namespace Dravirix.OpenGL.Windows.Forms.Entities
             Vector3 left = topLeft - bottomLeft;
             Vector3 up = new Vector3(0, 1, 0);
             Vector3 axis = Vector3.Cross(up, left);
+            if (axis.Length() == 0)
+                axis = new Vector3(0, 0, 1);
             // Acos gives radians, and the result is turned into degrees for CreateFromAxisAngle.
             // Example: a left side of (0,0,2) against up (0,1,0) gives acos(0), which is 90
             // degrees.
@@ -87,6 +89,8 @@ namespace Dravirix.OpenGL.Windows.Forms.Entities
             Vector3 top = topRight1 - topLeft1;
             Vector3 right = new Vector3(1, 0, 0);
             Vector3 axis1 = Vector3.Cross(right, top);
+            if (axis1.Length() == 0)
+                axis1 = new Vector3(0, 1, 0);
             double angle1 = 180.0 / System.Math.PI * System.Math.Acos((Vector3.Dot(right, top) / top.Length()));
 
             Matrix4 matrix1 = Matrix4.CreateFromAxisAngle(axis1, -angle1);
@@ -163,6 +167,8 @@ namespace Dravirix.OpenGL.Windows.Forms.Entities
             Vector3 left = topLeft - bottomLeft;
             Vector3 up = new Vector3(0, 1, 0);
             Vector3 axis = Vector3.Cross(up, left);
+            if (axis.Length() == 0)
+                axis = new Vector3(0, 0, 1);
             double angle = 180.0 / System.Math.PI * System.Math.Acos((Vector3.Dot(up, left) / left.Length()));
 
             Matrix4 matrix = Matrix4.CreateFromAxisAngle(axis, -angle);
@@ -175,6 +181,8 @@ namespace Dravirix.OpenGL.Windows.Forms.Entities
             Vector3 top = topRight1 - topLeft1;
             Vector3 right = new Vector3(1, 0, 0);
             Vector3 axis1 = Vector3.Cross(right, top);
+            if (axis1.Length() == 0)
+                axis1 = new Vector3(0, 1, 0);
             double angle1 = 180.0 / System.Math.PI * System.Math.Acos((Vector3.Dot(right, top) / top.Length()));
 
             Matrix4 matrix1 = Matrix4.CreateFromAxisAngle(axis1, -angle1);
