@@ -649,7 +649,7 @@ namespace Dravirix.OpenGL.Windows.Forms.Entities
             {
                 // A line break is recognised only as the two-character Environment.NewLine
                 // sequence. The second character is skipped.
-                if (myText[i] == Environment.NewLine[0] && myText[i + 1] == Environment.NewLine[1])
+                if (myText[i] == Environment.NewLine[0] && i + 1 < myText.Length && myText[i + 1] == Environment.NewLine[1])
                 {
                     if (lineWidth > myTextRequiredWidth)
                         myTextRequiredWidth = lineWidth;
@@ -704,7 +704,7 @@ namespace Dravirix.OpenGL.Windows.Forms.Entities
             double lineWidth = 0;
             for (int i = 0; i < text.Length; i++)
             {
-                if (text[i] == Environment.NewLine[0] && text[i + 1] == Environment.NewLine[1])
+                if (text[i] == Environment.NewLine[0] && i + 1 < text.Length && text[i + 1] == Environment.NewLine[1])
                 {
                     line++;
                     lineWidth = 0;
