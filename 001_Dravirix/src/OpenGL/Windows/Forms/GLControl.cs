@@ -303,7 +303,8 @@ namespace Dravirix.OpenGL.Windows.Forms
         {
             myState = Dravirix.OpenGL.Windows.Forms.State.Normal;
 
-            myRotationCentreWorldLocation = Vector3.Zero;
+            if (Control.MouseButtons == MouseButtons.None)
+                myRotationCentreWorldLocation = Vector3.Zero;
 
             base.OnKeyUp(e);
         }
@@ -626,6 +627,12 @@ namespace Dravirix.OpenGL.Windows.Forms
             if (!myLoadedFlag)
                 return;
 
+            if (this.Width == 0 || this.Height == 0)
+            {
+                base.OnResize(e);
+                return;
+            }
+
             this.MakeCurrent();
 
             // The viewport read here still has its old size, because GL.Viewport is only called
@@ -732,7 +739,7 @@ namespace Dravirix.OpenGL.Windows.Forms
             while (loopAround == false)
             {
                 // Allocate memory to hold the names of the objects that are selected.
-                uint* selectBuffer = stackalloc uint[selectBufferSize];
+                uint* selectBuffer = (uint*)System.Runtime.InteropServices.Marshal.AllocHGlobal(selectBufferSize * sizeof(uint)).ToPointer();
 
                 // Setup the select buffer
                 GL.SelectBuffer(selectBufferSize, selectBuffer);
@@ -806,6 +813,8 @@ namespace Dravirix.OpenGL.Windows.Forms
                 {
                     selectBufferSize *= 2;
                 }
+
+                System.Runtime.InteropServices.Marshal.FreeHGlobal(new IntPtr(selectBuffer));
             }
 
             // Restore the projection and modelview matrices
