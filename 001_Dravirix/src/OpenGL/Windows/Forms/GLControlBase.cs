@@ -217,14 +217,17 @@ namespace Dravirix.OpenGL.Windows.Forms
             //
             // The rendering context is destroyed.
             //
-            if (!WGL.DeleteContext(myOpenGlContext))
+            if (myOpenGlContext != IntPtr.Zero && !WGL.DeleteContext(myOpenGlContext))
                 throw new Win32Exception(System.Runtime.InteropServices.Marshal.GetLastWin32Error());
 
             // ReleaseDC returns 1 when the device context from GetDC is released. Any other value
             // throws, and base.OnHandleDestroyed is then skipped.
-            int test = User32.ReleaseDC(this.Handle, myDeviceContext);
-            if (test != 1)
-                throw new Exception();
+            if (myDeviceContext != IntPtr.Zero)
+            {
+                int test = User32.ReleaseDC(this.Handle, myDeviceContext);
+                if (test != 1)
+                    throw new Exception();
+            }
 
             base.OnHandleDestroyed(e);
         }
