@@ -349,6 +349,7 @@ namespace FENRERA_WinForms {
                 else {
                     db.Outputs.Add(myOutput);
                 }
+                db.Entry(myInput.Pole).Reload();
                 db.SaveChanges();
                 // RequiredPole is loaded after saving so that DisplayResults can compare it. A
                 // null RequiredPole shows the "Valid Pole" warning.
@@ -551,6 +552,8 @@ namespace FENRERA_WinForms {
                                     isInputSaved = true;
                                 }
                                 catch (Exception) {
+                                    db.Entry(input).State = EntityState.Detached;
+                                    continue;
                                 }
 
                                 // save user soil
