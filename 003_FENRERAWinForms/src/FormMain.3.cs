@@ -641,7 +641,7 @@ namespace FENRERA_WinForms
             if (loTreeNode != null)
             {
                 Project loProject = loTreeNode.Tag as Project;
-                string projName = loProject.Name;
+                string projName = loProject != null ? loProject.Name : null;
 
                 if (loProject != null)
                 {
@@ -784,9 +784,9 @@ namespace FENRERA_WinForms
                 // with the read-only template copy.
                 if (File.Exists(DataInformation.DataFilePath))
                 {
-                    // The template path is relative to the process's current directory, not to
-                    // Application.StartupPath.
-                    File.Copy(".\\.\\Data\\" + DataInformation.DataFileNameRO, DataInformation.DataFilePath, true);
+                    // The template path is relative to the program's folder, not to the
+                    // process's current directory.
+                    File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data", DataInformation.DataFileNameRO), DataInformation.DataFilePath, true);
                     Initialise();
 
                     // Find first default Pole for display after Reset
