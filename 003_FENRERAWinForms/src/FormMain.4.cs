@@ -115,6 +115,7 @@ namespace FENRERA_WinForms
                             }
                             // Saving after each input keeps the results of inputs already
                             // processed if a later input throws.
+                            dbContext.Entry(input.Pole).Reload();
                             dbContext.SaveChanges();
                         }
                     }
@@ -131,8 +132,10 @@ namespace FENRERA_WinForms
                                         MessageBoxButtons.OK, MessageBoxIcon.Information);
                     }
                 }
-                catch (Exception)
+                catch (Exception ex)
                 {
+                    MessageBox.Show("Batch Calc did not complete.\r\n" + ex.Message, "Batch Calc Status",
+                                    MessageBoxButtons.OK, MessageBoxIcon.Error);
                 }
 
                 Cursor.Current = Cursors.Default;

@@ -74,6 +74,22 @@ namespace UnitTests
             // The project's CSV carries each input's required pole, the user soil input's too.
             var rows = new FenreraExport(project).DoExport().Split(new[] { "\r\n", "\n" }, StringSplitOptions.RemoveEmptyEntries).Skip(2);
             Assert.AreEqual(3, rows.Count(r => r.Split(',').Reverse().Skip(2).First() != ""));
+
+            // An input that was saved but cannot be calculated (user soil without layers) stops
+            // the batch with a message.
+            var failing = ExportImportTests.CreateProjectWithThreeInputs("Batch Fails");
+            using (var db = new FENRERA_DB())
+            {
+                db.UserSoilLayers.RemoveRange(db.UserSoilLayers.Where(l => l.Input.ProjectID == failing.Id));
+                db.SaveChanges();
+            }
+            var main = new FormMain();
+            DialogTests.Call(main, "LoadProjectsTree", null, failing.Id, null, false, false);
+            using (var answerer = new DialogAnswerer(DialogResult.Yes))
+            {
+                DialogTests.Call(main, "batchCalculationToolStripMenuItem_Click", null, EventArgs.Empty);
+                StringAssert.StartsWith(answerer.Messages.Last(), "Batch Calc did not complete.");
+            }
         }
 
         [TestMethod]
