@@ -329,10 +329,10 @@ namespace FENRERA_WinForms
             // Set the default data files.
             if (!File.Exists(DataInformation.DataFilePath))
             {
-                // The source path is relative to the process's current directory, not the
-                // executable's folder. The copy only happens when the target is absent, so an
+                // The source path is taken from the executable's folder, not the process's
+                // current directory. The copy only happens when the target is absent, so an
                 // existing data file is never overwritten.
-                File.Copy(@".\.\Data\" + DataInformation.DataFileNameRO, DataInformation.DataFilePath);
+                File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data", DataInformation.DataFileNameRO), DataInformation.DataFilePath);
 
                 // If there are any archive files then import them as the file has just been updated.
                 try
@@ -561,7 +561,7 @@ namespace FENRERA_WinForms
                 {
                     PoleType poleType = db.PoleTypes.Find(myInput.PoleTypeID.Value);
 
-                    comboPoleType.Text = poleType.Name;
+                    comboPoleType.Text = poleType != null ? poleType.Name : string.Empty;
 
                     // Add/Update the list of Pole Types (with the relevant Poles above).
                     if (poleType != null)
@@ -583,7 +583,7 @@ namespace FENRERA_WinForms
 
                         // The Text here has to match a designation in the list just filled for
                         // this pole type.
-                        comboPole.Text = pole.Designation;
+                        comboPole.Text = pole != null ? pole.Designation : string.Empty;
                     }
                     else
                     {
