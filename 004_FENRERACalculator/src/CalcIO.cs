@@ -75,8 +75,8 @@ namespace FENRERA.Calculator
 		/// </summary>
 		public bool CalculationStatus { get; set; }
 		/// <summary>
-		/// There is a fixed slot count of 21. Soil layers beyond 21 are dropped by Initialise, but
-		/// PY_624 still counts every layer in the input.
+		/// There is a fixed slot count of 21. Soil layers beyond 21 are dropped by Initialise, and
+		/// PY_624 counts at most 21 layers.
 		/// </summary>
 		private SoilDataCalcEntry[] SoilDataA;		//Array of Soil Data Calculated Entries.
 
@@ -828,7 +828,7 @@ namespace FENRERA.Calculator
 			Output output = new Output();
 			output.InputID = myInput.Id;
 			output.ProjectID = myInput.ProjectID;
-			output.ValidCalc = true;
+			output.ValidCalc = validPoleFound;
 
 			if (validPoleFound)
 			{
@@ -1334,7 +1334,7 @@ namespace FENRERA.Calculator
 		private double[,] PY_624(double[,] YA, double[] LoadA, double[,] PYTabsA, int NumNodes, int KOption = 1)
 		{
 			// increment layer count if whether we go to a new soil layer going down the depth of the pole
-			int NumLayers = myInput.ListSoilLayers.Count;
+			int NumLayers = Math.Min(myInput.ListSoilLayers.Count, MAX_NUM_SOIL_LAYERS);
 			int kEl = 1;
 
 			// temporary storage variables
