@@ -208,8 +208,8 @@ namespace FENRERA.Calculator.DerivedInputs
                     double insideDiaGl = 0;
 
                     // Linear taper from butt to tip. Butt 400, tip 200, length 20 and depth 2.5
-                    // give 375. This reads RequestedPole.Length directly, so it must be non-zero.
-                    diameterAtGl = this.RequestedPole.ButtDiameter - (this.RequestedPole.ButtDiameter - this.RequestedPole.TipDiameter) / this.RequestedPole.Length * this.InitialNominalDepth;
+                    // give 375. A zero Length uses the longest pole length of the same type.
+                    diameterAtGl = this.RequestedPole.ButtDiameter - (this.RequestedPole.ButtDiameter - this.RequestedPole.TipDiameter) / this.GetPoleLength() * this.InitialNominalDepth;
 
                     insideDiaGl = diameterAtGl - 2 * this.RequestedPole.Thickness;
 
@@ -256,7 +256,7 @@ namespace FENRERA.Calculator.DerivedInputs
                     double diameterAtGL = 0;
                     double insideDiaGl = 0;
 
-                    diameterAtGL = this.RequestedPole.ButtDiameter - (this.RequestedPole.ButtDiameter - this.RequestedPole.TipDiameter) / this.RequestedPole.Length * this.InitialNominalDepth;
+                    diameterAtGL = this.RequestedPole.ButtDiameter - (this.RequestedPole.ButtDiameter - this.RequestedPole.TipDiameter) / this.GetPoleLength() * this.InitialNominalDepth;
                     insideDiaGl = diameterAtGL - 2 * this.RequestedPole.Thickness;
 
                     this.ElGroundline = 628318.53071795864 * (Math.Pow(diameterAtGL, 4.0) - Math.Pow(insideDiaGl, 4.0)) / 64000000000.0;  
@@ -288,7 +288,7 @@ namespace FENRERA.Calculator.DerivedInputs
         private void CalculateElForConcrete(int lookupIndex, out double gl, out double butt)
         {
             double lookupValue = GetConcretePoleLookupValue(lookupIndex);
-            double diameterAtGl = this.RequestedPole.ButtDiameter - (this.RequestedPole.ButtDiameter - this.RequestedPole.TipDiameter) / this.RequestedPole.Length * this.InitialNominalDepth;
+            double diameterAtGl = this.RequestedPole.ButtDiameter - (this.RequestedPole.ButtDiameter - this.RequestedPole.TipDiameter) / this.GetPoleLength() * this.InitialNominalDepth;
             double insideDiaGl = diameterAtGl - 2 * this.RequestedPole.Thickness;
 
             gl = lookupValue * Math.PI * (Math.Pow(diameterAtGl, 4.0) - Math.Pow(insideDiaGl, 4.0)) / 64000000000.0;
@@ -296,8 +296,8 @@ namespace FENRERA.Calculator.DerivedInputs
         }
 
         /// <summary>
-        /// The first row whose ultimate load equals UltimateTipLoad wins, so the second prestressed
-        /// 80 row is never reached. No match returns 0.
+        /// The first row whose ultimate load equals UltimateTipLoad wins; prestressed 80 rows are
+        /// chosen by length. No match returns 0.
         /// </summary>
         private double GetConcretePoleLookupValue(int lookupIndex)
         {
@@ -309,7 +309,7 @@ namespace FENRERA.Calculator.DerivedInputs
                 data = Concrete_RPC_Data;
                 if (this.RequestedPole.UltimateTipLoad == 80 && this.RequestedPole.Length <= 24)
                 {
-                    value = 16000;// EL toughness of section beyond cracking (kN.m)
+                    value = data[10, lookupIndex];// 24 m row for ultimate 80
                 }
                 else
                 {
@@ -317,7 +317,7 @@ namespace FENRERA.Calculator.DerivedInputs
                     //EL toughness of section beyond cracking (kN.m)
                     for (int i = 0; i < data.GetLength(0); i++)
                     {
-                        if (data[i, 0] == this.RequestedPole.UltimateTipLoad)
+                        if (data[i, 0] == this.RequestedPole.UltimateTipLoad && (this.RequestedPole.UltimateTipLoad != 80 || data[i, 1] > 24))
                         {
                             value = data[i, lookupIndex];
                             break;
