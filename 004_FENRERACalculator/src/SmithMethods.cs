@@ -201,7 +201,7 @@ namespace FENRERA.Calculator
                 }
                 // iel is sL_Nos + 1 here, so the last node row takes the far-end forces of the
                 // last element. This needs at least two BeamA rows, otherwise s_B is still null.
-                Resa[iel - 1, 2] = -s_B[4];
+                Resa[iel - 1, 2] = s_B[4];
                 Resa[iel - 1, 3] = -s_B[3];
 
                 for (iel = 1; iel <= s_n_nels; iel++)
