@@ -12,6 +12,7 @@ namespace FENRERA.DataContexts.FenreraMigrations
         {
             // Thickness is now held in metres as a double, so 150 cm is stored as 1.5.
             AddColumn("dbo.UserSoilLayers", "ThicknessM", c => c.Double(nullable: false));
+            Sql("UPDATE dbo.UserSoilLayers SET ThicknessM = ThicknessCM / 100.0");
             DropColumn("dbo.UserSoilLayers", "ThicknessCM");
         }
         
