@@ -8,7 +8,6 @@ using System.Data.Entity.ModelConfiguration;
 namespace FENRERA.DataContext.Migrations
 {
     /// <inheritdoc />
-    [GeneratedCode("EntityFramework.Migrations", "6.2.0-61023")]
     public sealed partial class Initial : DbMigration, IMigrationMetadata
     {
         /// <inheritdoc />
@@ -216,11 +215,11 @@ namespace FENRERA.DataContext.Migrations
             CreateIndex("dbo.FuelingTask", "Motorcycle_Id");
             CreateIndex("dbo.FuelingTask", "Fuel_Id");
 
-            AddForeignKey("dbo.FuelingPlannings", "Motorcycle_Id", "dbo.Motorcycles", "Id");
-            AddForeignKey("dbo.FuelingTaskK", "Motorcycle_Id", "dbo.Motorcycles", "Id");
+            AddForeignKey("dbo.FuelingPlannings", "Motorcycle_Id", "dbo.FleetVehicles", "Id");
+            AddForeignKey("dbo.FuelingTaskK", "Motorcycle_Id", "dbo.FleetVehicles", "Id");
             AddForeignKey("dbo.FuelingTaskK", "FuelingPlanning_Id", "dbo.FuelingPlannings", "Id");
             AddForeignKey("dbo.FuelingTask", "FuelingPlanning_Id", "dbo.FuelingPlannings", "Id");
-            AddForeignKey("dbo.FuelingTask", "Motorcycle_Id", "dbo.Motorcycles", "Id");
+            AddForeignKey("dbo.FuelingTask", "Motorcycle_Id", "dbo.FleetVehicles", "Id");
             AddForeignKey("dbo.FuelingTask", "Fuel_Id", "dbo.FuelTypes", "Id");
         }
 
@@ -228,11 +227,11 @@ namespace FENRERA.DataContext.Migrations
         public override void Down()
         {
             DropForeignKey("dbo.FuelingTask", "Fuel_Id", "dbo.FuelTypes");
-            DropForeignKey("dbo.FuelingTask", "Motorcycle_Id", "dbo.Motorcycles");
+            DropForeignKey("dbo.FuelingTask", "Motorcycle_Id", "dbo.FleetVehicles");
             DropForeignKey("dbo.FuelingTask", "FuelingPlanning_Id", "dbo.FuelingPlannings");
             DropForeignKey("dbo.FuelingTaskK", "FuelingPlanning_Id", "dbo.FuelingPlannings");
-            DropForeignKey("dbo.FuelingTaskK", "Motorcycle_Id", "dbo.Motorcycles");
-            DropForeignKey("dbo.FuelingPlannings", "Motorcycle_Id", "dbo.Motorcycles");
+            DropForeignKey("dbo.FuelingTaskK", "Motorcycle_Id", "dbo.FleetVehicles");
+            DropForeignKey("dbo.FuelingPlannings", "Motorcycle_Id", "dbo.FleetVehicles");
             DropIndex("dbo.FuelingTask", new[] { "Fuel_Id" });
             DropIndex("dbo.FuelingTask", new[] { "Motorcycle_Id" });
             DropIndex("dbo.FuelingTask", new[] { "FuelingPlanning_Id" });
