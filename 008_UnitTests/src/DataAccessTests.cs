@@ -51,6 +51,8 @@ namespace UnitTests
                 CollectionAssert.AreEqual(new int[] { 50, 100 }, layers.Skip(1).Take(2).Select(l => l.ThicknessCM).ToArray());
                 CollectionAssert.AreEqual(new int[] { 1, 2, 3, 4 }, layers.Select(l => l.LayerNum).ToArray());
                 Assert.AreEqual(layers[1].SoilStrengthID, layers[2].SoilStrengthID);
+                // In the deepest layer the split is measured from its own base (5 m), not 40 m.
+                CollectionAssert.AreEqual(new int[] { 100, 200 }, GetCgLayers(db, 3.0).Skip(2).Select(l => l.ThicknessCM).ToArray());
             }
         }
 

@@ -24,6 +24,7 @@ namespace FENRERA.DataContexts
                 // Loads layers with strength and primary type in one query, because proxy creation
                 // is disabled and lazy loading cannot fill them later.
                 sso = db.SoilSymbolOccurrences
+                    .AsNoTracking()
                     .Include(s => s.SoilLayers)
                     .Include("SoilLayers.SoilStrength")
                     .Include("SoilLayers.SoilStrength.SoilTypePrimary")
@@ -77,7 +78,8 @@ namespace FENRERA.DataContexts
                     double oldBaseDepth = wtLayer.BaseDepth;
                     double amount = wtLayer.BaseDepth - waterTableDepth.Value;
                     // Example: base 2.0 m, water table 1.35 m gives 0.65 m, rounded to 65 cm.
-                    int amountInCM = (int)(Math.Round(amount * 100, 0));
+                    double realBase = (wtIndex > 0 ? layers[wtIndex - 1].BaseDepth : 0) + wtLayer.ThicknessCM / 100.0;
+                    int amountInCM = (int)(Math.Round((realBase - waterTableDepth.Value) * 100, 0));
                     // Now change the existing layer
                     wtLayer.ThicknessCM = wtLayer.ThicknessCM - amountInCM;
                     wtLayer.BaseDepth = wtLayer.BaseDepth - amount;
@@ -171,7 +173,8 @@ namespace FENRERA.DataContexts
                     int wtIndex = layers.IndexOf(wtLayer);
                     double oldBaseDepth = wtLayer.BaseDepth;
                     double amount = wtLayer.BaseDepth - waterTableDepth.Value;
-                    int amountInCM = (int)(Math.Round(amount * 100, 0));
+                    double realBase = (wtIndex > 0 ? layers[wtIndex - 1].BaseDepth : 0) + wtLayer.ThicknessCM / 100.0;
+                    int amountInCM = (int)(Math.Round((realBase - waterTableDepth.Value) * 100, 0));
                     // Now change the existing layer
                     wtLayer.ThicknessCM = wtLayer.ThicknessCM - amountInCM;
                     wtLayer.BaseDepth = wtLayer.BaseDepth - amount;
