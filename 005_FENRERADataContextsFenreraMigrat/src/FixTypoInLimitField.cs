@@ -16,10 +16,9 @@ namespace FENRERA.DataContexts.FenreraMigrations
             DropForeignKey("dbo.Limits", "Criticality_Id", "dbo.Criticalities");
             DropIndex("dbo.Limits", new[] { "Criticality_Id" });
             DropColumn("dbo.Limits", "Criticality_Id");
-            AddColumn("dbo.Limits", "CriticalityID", c => c.Int(nullable: false));
+            RenameColumn("dbo.Limits", "CrtiticalityID", "CriticalityID");
             CreateIndex("dbo.Limits", "CriticalityID");
             AddForeignKey("dbo.Limits", "CriticalityID", "dbo.Criticalities", "Id", cascadeDelete: true);
-            DropColumn("dbo.Limits", "CrtiticalityID");
         }
         
         public override void Down()
