@@ -206,6 +206,7 @@ namespace FENRERA.Utilities
 
             string strCellVal = fields[COLUMN_INDEX_NAME];
             parsedInput.PoleName = strCellVal;
+            inputWithUserSoil = null;
 
             // The pole type must be found first because GetPole filters poles by the pole type
             // just set.
