@@ -253,10 +253,10 @@ namespace UnitTests
             FormMain form = new FormMain();
             NodeCollection nodes = Field<AdvTree>(form, "treeViewProjects").Nodes;
             Func<string, int> position = text => Enumerable.Range(0, nodes.Count).First(i => nodes[i].Text == text);
-            Click(form, "toolStripButton2_Click");
+            Click(form, "sortAToZToolStripButton_Click");
             Assert.AreEqual(DataInformation.DefaultProjectId, ((Project)nodes[0].Tag).Id);
             Assert.IsTrue(position("Sort A") < position("Sort B"));
-            Click(form, "toolStripButton3_Click");
+            Click(form, "sortZToAToolStripButton_Click");
             Assert.AreEqual(DataInformation.DefaultProjectId, ((Project)nodes[0].Tag).Id);
             Assert.IsTrue(position("Sort A") > position("Sort B"));
         }

@@ -123,9 +123,9 @@ namespace FENRERA_WinForms
             btnManageUserSoil = new Button();
             button1 = new Button();
             toolStrip1 = new ToolStrip();
-            toolStripButton1 = new ToolStripButton();
-            toolStripButton2 = new ToolStripButton();
-            toolStripButton3 = new ToolStripButton();
+            newProjectToolStripButton = new ToolStripButton();
+            sortAToZToolStripButton = new ToolStripButton();
+            sortZToAToolStripButton = new ToolStripButton();
             treeViewProjects = new AdvTree();
             txtCurrentPoleName = new TextBoxX();
             txtCurrentProject = new TextBoxX();
@@ -158,10 +158,10 @@ namespace FENRERA_WinForms
             exitToolStripMenuItem = new ToolStripMenuItem();
             toolsToolStripMenuItem = new ToolStripMenuItem();
             settingsToolStripMenuItem = new ToolStripMenuItem();
-            aboutToolStripMenuItem = new ToolStripMenuItem();
+            helpToolStripMenuItem = new ToolStripMenuItem();
             userGuideToolStripMenuItem = new ToolStripMenuItem();
             revisionHistoryToolStripMenuItem = new ToolStripMenuItem();
-            aboutToolStripMenuItem1 = new ToolStripMenuItem();
+            aboutFenreraToolStripMenuItem = new ToolStripMenuItem();
             diMinGlToTop.BeginInit();
             diWaterTableDepth.BeginInit();
             ((System.ComponentModel.ISupportInitialize)dgvResults).BeginInit();
@@ -178,12 +178,12 @@ namespace FENRERA_WinForms
             toolsToolStripMenuItem.Text = "&Tools";
             settingsToolStripMenuItem.Text = "&Settings...";
             toolsToolStripMenuItem.DropDownItems.Add(settingsToolStripMenuItem);
-            aboutToolStripMenuItem.Text = "&Help";
+            helpToolStripMenuItem.Text = "&Help";
             userGuideToolStripMenuItem.Text = "User Guide";
             revisionHistoryToolStripMenuItem.Text = "Revision History...";
-            aboutToolStripMenuItem1.Text = "&About FENRERA...";
-            aboutToolStripMenuItem.DropDownItems.AddRange(new ToolStripItem[] { userGuideToolStripMenuItem, revisionHistoryToolStripMenuItem, aboutToolStripMenuItem1 });
-            menuStrip1.Items.AddRange(new ToolStripItem[] { fileToolStripMenuItem, toolsToolStripMenuItem, aboutToolStripMenuItem });
+            aboutFenreraToolStripMenuItem.Text = "&About FENRERA...";
+            helpToolStripMenuItem.DropDownItems.AddRange(new ToolStripItem[] { userGuideToolStripMenuItem, revisionHistoryToolStripMenuItem, aboutFenreraToolStripMenuItem });
+            menuStrip1.Items.AddRange(new ToolStripItem[] { fileToolStripMenuItem, toolsToolStripMenuItem, helpToolStripMenuItem });
             exportAllToolStripMenuItem.Click += ExportAllToolStripMenuItem_Click;
             importAllToolStripMenuItem.Click += ImportAllToolStripMenuItem_Click;
             resetDatabaseToolStripMenuItem.Click += ResetDatabaseToolStripMenuItem_Click;
@@ -191,7 +191,7 @@ namespace FENRERA_WinForms
             settingsToolStripMenuItem.Click += settingsToolStripMenuItem_Click;
             userGuideToolStripMenuItem.Click += userGuideToolStripMenuItem_Click;
             revisionHistoryToolStripMenuItem.Click += RevisionHistoryToolStripMenuItem_Click;
-            aboutToolStripMenuItem1.Click += aboutToolStripMenuItem1_Click;
+            aboutFenreraToolStripMenuItem.Click += aboutFenreraToolStripMenuItem_Click;
             //
             // Context menus of the project and pole input nodes
             //
@@ -221,14 +221,14 @@ namespace FENRERA_WinForms
             //
             // Projects: tool strip and tree
             //
-            toolStripButton1.Text = "New Project";
-            toolStripButton2.Text = "Sort A-Z";
-            toolStripButton3.Text = "Sort Z-A";
+            newProjectToolStripButton.Text = "New Project";
+            sortAToZToolStripButton.Text = "Sort A-Z";
+            sortZToAToolStripButton.Text = "Sort Z-A";
             toolStrip1.Font = Font;
-            toolStrip1.Items.AddRange(new ToolStripItem[] { toolStripButton1, toolStripButton2, toolStripButton3 });
-            toolStripButton1.Click += toolStripButton1_Click;
-            toolStripButton2.Click += toolStripButton2_Click;
-            toolStripButton3.Click += toolStripButton3_Click;
+            toolStrip1.Items.AddRange(new ToolStripItem[] { newProjectToolStripButton, sortAToZToolStripButton, sortZToAToolStripButton });
+            newProjectToolStripButton.Click += newProjectToolStripButton_Click;
+            sortAToZToolStripButton.Click += sortAToZToolStripButton_Click;
+            sortZToAToolStripButton.Click += sortZToAToolStripButton_Click;
             treeViewProjects.Dock = DockStyle.Fill;
             treeViewProjects.BeforeExpand += treeViewProjects_BeforeExpand;
             treeViewProjects.AfterExpand += treeViewProjects_AfterExpand;
@@ -368,7 +368,7 @@ namespace FENRERA_WinForms
             {
                 header.TextAlign = ContentAlignment.MiddleCenter;
                 header.SetBounds(left, 0, 150, 22);
-                header.Paint += label15_Paint;
+                header.Paint += columnHeaderLabel_Paint;
                 left += 150;
             }
             panel4.Dock = DockStyle.Top;
@@ -432,7 +432,7 @@ namespace FENRERA_WinForms
             MainMenuStrip = menuStrip1;
             StartPosition = FormStartPosition.CenterScreen;
             Text = "FENRERA - Pole Embedment Calculator";
-            Load += Form1_Load;
+            Load += FormMain_Load;
             diMinGlToTop.EndInit();
             diWaterTableDepth.EndInit();
             ((System.ComponentModel.ISupportInitialize)dgvResults).EndInit();

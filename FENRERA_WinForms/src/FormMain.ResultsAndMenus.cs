@@ -144,7 +144,7 @@ namespace FENRERA_WinForms
         /// <summary>
         /// Draw border around column header
         /// </summary>
-        private void label15_Paint(object sender, PaintEventArgs e)
+        private void columnHeaderLabel_Paint(object sender, PaintEventArgs e)
         {
             Label lbl = sender as Label;
 
@@ -173,7 +173,7 @@ namespace FENRERA_WinForms
         /// <summary>
         /// Event handler for the tool strip button to add a new project to the FENRERA Application.
         /// </summary>
-        private void toolStripButton1_Click(object sender, EventArgs e)
+        private void newProjectToolStripButton_Click(object sender, EventArgs e)
         {
             DialogResult lddRes = DialogResult.None;
             int? lnTreeId = null;
@@ -269,7 +269,7 @@ namespace FENRERA_WinForms
         /// <summary>
         /// This method opens the About the FENRERA form
         /// </summary>
-        private void aboutToolStripMenuItem1_Click(object sender, EventArgs e)
+        private void aboutFenreraToolStripMenuItem_Click(object sender, EventArgs e)
         {
             FormAboutBox formAboutBox = new FormAboutBox();
             formAboutBox.ShowDialog();
@@ -473,7 +473,7 @@ namespace FENRERA_WinForms
         /// <summary>
         /// This method reloads the project tree.
         /// </summary>
-        private void toolStripButton2_Click(object sender, EventArgs e)
+        private void sortAToZToolStripButton_Click(object sender, EventArgs e)
         {
             LoadProjectsTree(myInput, null, true);
         }
@@ -481,7 +481,7 @@ namespace FENRERA_WinForms
         /// <summary>
         /// This method reloads the project tree.
         /// </summary>
-        private void toolStripButton3_Click(object sender, EventArgs e)
+        private void sortZToAToolStripButton_Click(object sender, EventArgs e)
         {
             LoadProjectsTree(myInput, null, false);
         }

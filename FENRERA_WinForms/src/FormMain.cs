@@ -145,7 +145,7 @@ namespace FENRERA_WinForms
         private PanelDockContainer panelDockContainer7;
         private ToolStrip toolStrip1;
         private DockContainerItem dockContainerItem7;
-        private ToolStripButton toolStripButton1;
+        private ToolStripButton newProjectToolStripButton;
         private AdvTree treeViewProjects;
         private Node node1;
         private NodeConnector nodeConnector1;
@@ -166,8 +166,8 @@ namespace FENRERA_WinForms
         private ToolStripMenuItem fileToolStripMenuItem;
         private ToolStripMenuItem toolsToolStripMenuItem;
         private ToolStripMenuItem settingsToolStripMenuItem;
-        private ToolStripMenuItem aboutToolStripMenuItem;
-        private ToolStripMenuItem aboutToolStripMenuItem1;
+        private ToolStripMenuItem helpToolStripMenuItem;
+        private ToolStripMenuItem aboutFenreraToolStripMenuItem;
         private ButtonItem buttonItem1;
         private Button btnManageUserSoil;
         private Button btnSaveRecord;
@@ -176,8 +176,8 @@ namespace FENRERA_WinForms
         private ToolStripMenuItem viewToolStripMenuItem;
         private ToolStripMenuItem editProjectToolStripMenuItem;
         private ToolStripMenuItem exportToolStripMenuItem;
-        private ToolStripButton toolStripButton2;
-        private ToolStripButton toolStripButton3;
+        private ToolStripButton sortAToZToolStripButton;
+        private ToolStripButton sortZToAToolStripButton;
         private Label label19;
         private TextBox txtNorthing;
         private Label label18;
@@ -256,7 +256,7 @@ namespace FENRERA_WinForms
             return input;
         }
 
-        private void Form1_Load(object sender, EventArgs e)
+        private void FormMain_Load(object sender, EventArgs e)
         {
             listViewSoilLayers.ResetHeaderHandler();
 
