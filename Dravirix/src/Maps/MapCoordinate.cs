@@ -359,15 +359,6 @@ namespace Dravirix.Maps
             double LongOrigin = Double.Parse(myZone.Substring(0, myZone.Length - 1), System.Globalization.CultureInfo.InvariantCulture);
             // Central meridian of the zone: zone 56 gives 6 × 56 - 183 = 153°, zone 54 gives 141°.
             double UTMCM = (6 * LongOrigin) - 183;
-            double orientation;
-            if (LongOrigin <= 31)
-            {
-                orientation = -1;
-            }
-            else
-            {
-                orientation = 1;
-            }
 
             // Derive the eccentricity of the reference system.
             double eccentricity = Math.Pow(1 - Math.Pow(PolarRadius / EquitorialRadius, 2.0), 0.5);
