@@ -156,7 +156,7 @@ namespace Dravirix.Engineering.Earthing {
 		/// Performs the Matrix Calculations
 		/// </summary>
 		private void PerformMatrixCalcs4() {
-			int i,j;
+			int i;
 			
 			// fills matrices
 			Log.WriteLine("Performing matrix calculations");
@@ -409,7 +409,7 @@ namespace Dravirix.Engineering.Earthing {
 			return PotentialCoeff(seg1, point, myGrid.SoilLayers);
 		}
 		private void FinalMatMult2() {
-			int i,j,row;
+			int j,row;
 			var tempSecondary = new ZMatrix(mySegmentCount + myInputImpedanceCount,1);
 			for(row=0;row<mySegmentCount + myInputImpedanceCount;row++) {
 				Complex temp = new Complex(0,0);
@@ -949,7 +949,7 @@ namespace Dravirix.Engineering.Earthing {
 		/// </summary>
 		private double F0MinusdF0(Segment template, Point3 point, double RF23, int offset, double depth, int Hsign, int Zsign) {
 			double xTemp1, yTemp1, zTemp1;
-			double xTemp2, yTemp2, zTemp2;
+			double xTemp2, zTemp2;
 			double returnValue;
 			double RF32Exp;
 			double startX = template.Start.X;
