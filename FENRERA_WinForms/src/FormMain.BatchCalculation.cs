@@ -91,7 +91,7 @@ namespace FENRERA_WinForms
                             // After the calculation, layers are reloaded without a water table
                             // depth when the derived depth is below 40. The layers detached
                             // below are these reloaded ones, not the ones the calculator used.
-                            if (input.WaterTableDepthDerived < 40) // !!! hardcoded value !!! active for below 4m Water Table depth
+                            if (input.WaterTableDepthDerived < FenreraCalculator.MAX_LAYER_DEPTH)
                             {
                                 SoilSymbolOccurrence soilOccurrenceUnusable;
                                 input.ListSoilLayers = FENRERA_DB_Access.GetSoilLayersForInput(input, dbContext, out soilOccurrenceUnusable, null);

@@ -325,7 +325,7 @@ namespace FENRERA_WinForms {
                 myOutput = fenreraCalc.DoCalc();
 
                 // Reload the soil layers when the derived water table depth is shallower than 40
-                if (myInput.WaterTableDepthDerived < 40) {
+                if (myInput.WaterTableDepthDerived < FenreraCalculator.MAX_LAYER_DEPTH) {
                     SoilSymbolOccurrence sso2;
                     myInput.ListSoilLayers = FENRERA_DB_Access.GetSoilLayersForInput(myInput, db, out sso2);
                 }
