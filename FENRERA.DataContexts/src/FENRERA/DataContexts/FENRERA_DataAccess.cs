@@ -41,13 +41,13 @@ namespace FENRERA.DataContexts
             }
 
             // Calculate the base depth of each layer
-            double baseDepth4000mm = 0;
+            double baseDepth = 0;
             foreach (SoilLayer layer in layers)
             {
                 // Base depth is cumulative: thicknesses of 120 and 80 cm give base depths of 1.2 m
                 // and 2.0 m.
-                baseDepth4000mm += layer.ThicknessCM / 100.0;
-                layer.BaseDepth = baseDepth4000mm;
+                baseDepth += layer.ThicknessCM / 100.0;
+                layer.BaseDepth = baseDepth;
             }
             // The deepest layer is always treated as reaching 40 m, whatever its thickness sums
             // to, so no water table shallower than 40 m can fall below the profile.
@@ -143,11 +143,11 @@ namespace FENRERA.DataContexts
            
 
             // Calculate the base depth of each layer
-            double baseDepth4000mm = 0;
+            double baseDepth = 0;
             foreach (SoilLayer layer in layers)
             {
-                baseDepth4000mm += layer.ThicknessCM / 100.0;
-                layer.BaseDepth = baseDepth4000mm;
+                baseDepth += layer.ThicknessCM / 100.0;
+                layer.BaseDepth = baseDepth;
             }
             if (layers.Count > 0 && layers.Last() != null)
                 layers.Last().BaseDepth = 40;
