@@ -23,17 +23,18 @@ namespace UnitTests
     public class ReportTests
     {
         /// <summary>
-        /// Runs the batch calculation handler on the project, answering its questions with Yes.
+        /// Runs the batch calculation handler on the project, answering its questions with Yes, and
+        /// returns the texts of the message boxes it showed.
         /// </summary>
-        private static FormMain BatchCalculate(Project project)
+        private static List<string> BatchCalculate(Project project)
         {
             var main = new FormMain();
             DialogTests.Call(main, "LoadProjectsTree", null, project.Id, null, false, false);
-            using (new DialogAnswerer(DialogResult.Yes))
+            using (var answerer = new DialogAnswerer(DialogResult.Yes))
             {
                 DialogTests.Call(main, "batchCalculationToolStripMenuItem_Click", null, EventArgs.Empty);
+                return answerer.Messages;
             }
-            return main;
         }
 
         /// <summary>
@@ -83,13 +84,7 @@ namespace UnitTests
                 db.UserSoilLayers.RemoveRange(db.UserSoilLayers.Where(l => l.Input.ProjectID == failing.Id));
                 db.SaveChanges();
             }
-            var main = new FormMain();
-            DialogTests.Call(main, "LoadProjectsTree", null, failing.Id, null, false, false);
-            using (var answerer = new DialogAnswerer(DialogResult.Yes))
-            {
-                DialogTests.Call(main, "batchCalculationToolStripMenuItem_Click", null, EventArgs.Empty);
-                StringAssert.StartsWith(answerer.Messages.Last(), "Batch Calc did not complete.");
-            }
+            StringAssert.StartsWith(BatchCalculate(failing).Last(), "Batch Calc did not complete.");
         }
 
         [TestMethod]
