@@ -8,7 +8,8 @@ namespace Dravirix.OpenGL
 {
     /// <summary>
     /// Base for cached glyph-list writers. Each instance owns 256 consecutive display lists,
-    /// indexed by character code from myFontBaseList.
+    /// indexed by character code from myFontBaseList. Characters above 255 have no glyph and are
+    /// left out.
     /// </summary>
     public abstract class TextWriter
     {
@@ -113,6 +114,8 @@ namespace Dravirix.OpenGL
                 double xOffset = 0;
                 for (int i = 0; i < text.Length; i++)
                 {
+                    if (text[i] > 255)
+                        continue;
                     Vector3 textLocation = new Vector3(location.X + xOffset, location.Y, location.Z);
                     // Fixed advance: with scale 0.5, each character moves the next one 6 units
                     // along X.
@@ -154,8 +157,8 @@ namespace Dravirix.OpenGL
                 IntPtr hFont = GDI32.CreateFont(-12, 0, 0, 0, fontWeight, italic, 0, 0, CharacterSet.Ansi, OutputPrecision.TrueType, ClipPrecision.Default, OutputQuality.AntiAliased, FontPitchAndFamily.FamilyDontCare, myFont.FontFamily.Name);
                 GDI32.SelectObject(myDeviceContext, hFont);
 
-                // One metrics entry per character code 0 to 255. Characters in text must stay in
-                // that range to index it.
+                // One metrics entry per character code 0 to 255. Write leaves out characters
+                // outside that range.
                 gmf = new GLYPHMETRICSFLOAT[256];
                 WGL.UseFontOutlines(myDeviceContext, 0, 255, myFontBaseList, 0.0f, 0.2f, FontFormat.Polygons, gmf);
             }
@@ -168,6 +171,8 @@ namespace Dravirix.OpenGL
                 double xOffset = 0;
                 for (int i = 0; i < text.Length; i++)
                 {
+                    if (text[i] > 255)
+                        continue;
                     Vector3 textLocation = new Vector3(location.X + xOffset, location.Y, location.Z);
                     // The advance comes from the glyph's own metrics. A cell increment of 0.6 at
                     // scale 2 moves the next glyph 1.2 units.

@@ -591,7 +591,7 @@ namespace Dravirix.OpenGL.Windows.Forms.Entities
 
         /// <summary>
         /// There is one metrics entry per character code 0 to 255. Text characters are used
-        /// directly as indices, so they must be below 256.
+        /// directly as indices; characters above 255 have no glyph and are left out.
         /// </summary>
         private GLYPHMETRICSFLOAT[] gmf = new GLYPHMETRICSFLOAT[256];
 
@@ -657,7 +657,7 @@ namespace Dravirix.OpenGL.Windows.Forms.Entities
                     lineWidth = 0;
                     i++;
                 }
-                else
+                else if (myText[i] <= 255)
                 {
                     // These metrics are in the units produced by the outline font, the same units
                     // as Width and Depth.
@@ -710,7 +710,7 @@ namespace Dravirix.OpenGL.Windows.Forms.Entities
                     lineWidth = 0;
                     i++;
                 }
-                else
+                else if (text[i] <= 255)
                 {
                     Vector3 characterStart = new Vector3(xStart + lineWidth, yStart - line * myTextLineHeight, 0);
 
