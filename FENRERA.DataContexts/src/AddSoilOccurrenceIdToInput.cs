@@ -6,8 +6,9 @@ namespace FENRERA.DataContexts.FenreraMigrations
     {
         public override void Up()
         {
-            // Non-nullable, so every input row must carry a soil occurrence Id.
-            AddColumn("dbo.Inputs", "SoilOccurrenceID", c => c.Int(nullable: false));
+            // Nullable, so input rows already there get no soil occurrence (the table is still
+            // empty) and the foreign key holds; SetInputFieldsToRequired2 makes it required.
+            AddColumn("dbo.Inputs", "SoilOccurrenceID", c => c.Int());
             CreateIndex("dbo.Inputs", "SoilOccurrenceID");
             AddForeignKey("dbo.Inputs", "SoilOccurrenceID", "dbo.SoilOccurrences", "Id");
         }
