@@ -181,7 +181,8 @@ namespace Dravirix.Tests
 		}
 
 		/// <summary>
-		/// Outline text and bitmap text both put white glyph pixels in the view.
+		/// Outline text and bitmap text both put white glyph pixels in the view; a character with
+		/// no glyph (code above 255) is left out instead of stopping the drawing.
 		/// </summary>
 		[TestMethod]
 		public void TextWriterWritesOutlineAndBitmapText()
@@ -192,15 +193,73 @@ namespace Dravirix.Tests
 			control.DrawScene += delegate
 			{
 				GL.Color3(1.0, 1.0, 1.0);
-				Dravirix.OpenGL.TextWriter.GetOutlineWriter(control.DeviceContext, font).Write("MMM", 10, new Vector3(-20, 10, 0));
+				Dravirix.OpenGL.TextWriter.GetOutlineWriter(control.DeviceContext, font).Write("MMM\u03a9", 10, new Vector3(-20, 10, 0));
 				GL.WindowPos2(20, 20);
-				Dravirix.OpenGL.TextWriter.GetBitmapWriter(control.DeviceContext, font).Write("MMMM", 1, Vector3.Zero);
+				Dravirix.OpenGL.TextWriter.GetBitmapWriter(control.DeviceContext, font).Write("MMMM\u03a9", 1, Vector3.Zero);
 			};
 			using (Form form = Show(control))
 			{
 				Assert.IsTrue(WhitePixels(control, new System.Drawing.Rectangle(0, 0, 200, 100)) > 200, "outline text in the top half");
 				Assert.IsTrue(WhitePixels(control, new System.Drawing.Rectangle(20, 160, 60, 20)) > 20, "bitmap text at the raster position");
 			}
+		}
+
+		/// <summary>
+		/// A label whose text holds a character with no glyph (code above 255) draws the rest.
+		/// </summary>
+		[TestMethod]
+		public void LabelDrawsItsTextLeavingOutCharactersWithoutGlyphs()
+		{
+			GLControlEx control = new GLControlEx();
+			control.AxisSymbol.Visible = false;
+			Dravirix.OpenGL.Windows.Forms.Entities.Label label = new Dravirix.OpenGL.Windows.Forms.Entities.Label(new Vector3(0, 0, 0), "MM\u03a9");
+			label.TextColour = Color.White;
+			control.Entities.Add(label);
+			control.Camera.Location = new Vector3(0, 0, 5);
+			using (Form form = Show(control))
+				Assert.IsTrue(WhitePixels(control, new System.Drawing.Rectangle(0, 0, 200, 200)) > 200, "label text");
+		}
+
+		/// <summary>
+		/// The select buffer overload taking one variable lets the hits that selection writes later
+		/// fill that variable only, not the memory after it.
+		/// </summary>
+		[TestMethod]
+		public void SelectBufferIntoOneVariableWritesNothingPastIt()
+		{
+			GLControl control = new GLControl();
+			control.AxisSymbol.Visible = false;
+			int[] sentinels = new int[2];
+			control.DrawScene += delegate
+			{
+				SelectTarget target = new SelectTarget();
+				target.Sentinel = 12345;
+				GL.SelectBuffer(3, out target.Hits);
+				GL.RenderMode(RenderingMode.Select);
+				GL.InitNames();
+				GL.PushName(7);
+				GL.Begin(BeginMode.Quads);
+				GL.Vertex3(-10.0, -10.0, 0.0);
+				GL.Vertex3(10.0, -10.0, 0.0);
+				GL.Vertex3(10.0, 10.0, 0.0);
+				GL.Vertex3(-10.0, 10.0, 0.0);
+				GL.End();
+				GL.RenderMode(RenderingMode.Render);
+				sentinels[0] = target.Sentinel;
+				sentinels[1] = target.After;
+			};
+			using (Form form = Show(control))
+				CollectionAssert.AreEqual(new int[] { 12345, 0 }, sentinels);
+		}
+
+		/// <summary>
+		/// One select buffer variable with the memory that follows it.
+		/// </summary>
+		private struct SelectTarget
+		{
+			public int Hits;
+			public int Sentinel;
+			public int After;
 		}
 	}
 }

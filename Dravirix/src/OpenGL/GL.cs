@@ -2307,13 +2307,14 @@ namespace Dravirix.OpenGL
 		}
 		
 		/// <summary>
-		/// The out variable is pinned only during this call.
+		/// The hits are written when RenderMode leaves Select, after this call, so GL is given the
+		/// one element the out variable holds, whatever size asks for.
 		/// </summary>
 		public static unsafe void SelectBuffer(Int32 size, out Int32 buffer)
 		{
 			fixed (Int32* buffer_ptr = &buffer)
 			{
-				Delegates.glSelectBuffer(size, (UInt32*)buffer_ptr);
+				Delegates.glSelectBuffer(1, (UInt32*)buffer_ptr);
 			}
 		}
 		
@@ -2334,7 +2335,7 @@ namespace Dravirix.OpenGL
 		{
 			fixed (UInt32* buffer_ptr = &buffer)
 			{
-				Delegates.glSelectBuffer(size, buffer_ptr);
+				Delegates.glSelectBuffer(1, buffer_ptr);
 			}
 		}
 		
