@@ -205,14 +205,15 @@ namespace Dravirix.Tests
 		}
 
 		/// <summary>
-		/// A label whose text holds a character with no glyph (code above 255) draws the rest.
+		/// A label of two lines whose text holds a character with no glyph (code above 255) draws
+		/// the rest.
 		/// </summary>
 		[TestMethod]
-		public void LabelDrawsItsTextLeavingOutCharactersWithoutGlyphs()
+		public void LabelDrawsItsLinesLeavingOutCharactersWithoutGlyphs()
 		{
 			GLControlEx control = new GLControlEx();
 			control.AxisSymbol.Visible = false;
-			Dravirix.OpenGL.Windows.Forms.Entities.Label label = new Dravirix.OpenGL.Windows.Forms.Entities.Label(new Vector3(0, 0, 0), "MM\u03a9");
+			Dravirix.OpenGL.Windows.Forms.Entities.Label label = new Dravirix.OpenGL.Windows.Forms.Entities.Label(new Vector3(0, 0, 0), "MM\u03a9" + Environment.NewLine + "MM");
 			label.TextColour = Color.White;
 			control.Entities.Add(label);
 			control.Camera.Location = new Vector3(0, 0, 5);

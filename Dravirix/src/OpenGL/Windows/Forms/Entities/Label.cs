@@ -647,15 +647,15 @@ namespace Dravirix.OpenGL.Windows.Forms.Entities
 
             for (int i = 0; i < myText.Length; i++)
             {
-                // A line break is recognised only as the two-character Environment.NewLine
-                // sequence. The second character is skipped.
-                if (myText[i] == Environment.NewLine[0] && i + 1 < myText.Length && myText[i + 1] == Environment.NewLine[1])
+                // A line break is recognised only as the whole Environment.NewLine sequence. Its
+                // characters after the first are skipped.
+                if (string.CompareOrdinal(myText, i, Environment.NewLine, 0, Environment.NewLine.Length) == 0)
                 {
                     if (lineWidth > myTextRequiredWidth)
                         myTextRequiredWidth = lineWidth;
                     lineCount++;
                     lineWidth = 0;
-                    i++;
+                    i += Environment.NewLine.Length - 1;
                 }
                 else if (myText[i] <= 255)
                 {
@@ -704,11 +704,11 @@ namespace Dravirix.OpenGL.Windows.Forms.Entities
             double lineWidth = 0;
             for (int i = 0; i < text.Length; i++)
             {
-                if (text[i] == Environment.NewLine[0] && i + 1 < text.Length && text[i + 1] == Environment.NewLine[1])
+                if (string.CompareOrdinal(text, i, Environment.NewLine, 0, Environment.NewLine.Length) == 0)
                 {
                     line++;
                     lineWidth = 0;
-                    i++;
+                    i += Environment.NewLine.Length - 1;
                 }
                 else if (text[i] <= 255)
                 {
